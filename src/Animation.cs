@@ -69,7 +69,7 @@ namespace NextWar
 
             if (settings.ColourAnimate)
             {
-                if (settings.AnimationCycleType == ColourAnimationCycleType.Loop)
+                if (settings.AnimationCycleType == ColourAnimationCycleType.Full)
                 {
                     // A loop spans forward and back blends, so the random start covers twice the
                     // blend time.
@@ -113,7 +113,7 @@ namespace NextWar
                     }
                 }
 
-                if (settings.AnimationCycleType == ColourAnimationCycleType.Loop)
+                if (settings.AnimationCycleType == ColourAnimationCycleType.Full)
                 {
                     // One cycle is blend out, blend back, then a pause of blendDelay ticks; e.g.
                     // blendTime 30 and delay 10 give a 70-tick cycle.

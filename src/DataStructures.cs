@@ -33,7 +33,7 @@ namespace NextWar
         /// Chaining to this() is required because a struct's auto-properties must be assigned
         /// before the body may set them. Reserved is left at its default of 0.
         /// </summary>
-        public ControlPoint(T value, int tick, TransitionType transitionType)
+        public ControlPoint(T value, int tick, TransitionType transitionType = TransitionType.Lerp)
             : this()
         {
             Value = value;
@@ -160,7 +160,7 @@ namespace NextWar
 
     public class AnimationVector2 : AnimationBase<Vector2>
     {
-        public AnimationVector2(ControlPoint<Vector2>[] controlPoints)
+        public AnimationVector2(params ControlPoint<Vector2>[] controlPoints)
             : base(controlPoints) { }
 
         protected override Vector2 Lerp(Vector2 first, Vector2 second, float frac)
@@ -171,7 +171,7 @@ namespace NextWar
 
     public class AnimationFloat : AnimationBase<float>
     {
-        public AnimationFloat(ControlPoint<float>[] controlPoints)
+        public AnimationFloat(params ControlPoint<float>[] controlPoints)
             : base(controlPoints) { }
 
         protected override float Lerp(float first, float second, float frac)
@@ -182,7 +182,7 @@ namespace NextWar
 
     public class AnimationInt : AnimationBase<int>
     {
-        public AnimationInt(ControlPoint<int>[] controlPoints)
+        public AnimationInt(params ControlPoint<int>[] controlPoints)
             : base(controlPoints) { }
 
         protected override int Lerp(int first, int second, float frac)

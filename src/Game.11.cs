@@ -539,7 +539,7 @@ namespace NextWar
                 byte[] arr = new byte[921600];
                 for (int i = 0; i < NoiseCount; i++)
                 {
-                    Texture2D t = new Texture2D(gd, WindowWidth, WindowHeight, 1, TextureUsage.None, SurfaceFormat.Color);
+                    Texture2D t = new Texture2D(gd, WindowWidth, WindowHeight, false, SurfaceFormat.Alpha8);
                     // The same buffer is refilled for every texture. This gives each of the
                     // NoiseCount frames different random content without allocating a new array
                     // each time.
@@ -556,7 +556,7 @@ namespace NextWar
                 arr = new byte[320 * 180];
                 for (int i = 0; i < NoiseCount; i++)
                 {
-                    Texture2D t = new Texture2D(gd, 320, 180, 1, TextureUsage.None, SurfaceFormat.Color);
+                    Texture2D t = new Texture2D(gd, 320, 180, false, SurfaceFormat.Alpha8);
                     FillNoise(arr);
                     t.SetData<byte>(arr);
                     // The coarse noise uses a 320 by 180 texture with origin (1280, 720). The

@@ -91,18 +91,18 @@ namespace NextWar
                 {
                     // Check which player systems are friendly, and increase income if we have
                     // the stock market, trade port or navy offices.
-                    if (CampaignState.StarSystemState[(int)StarSystemID.SigmaDraconis].IsFriendly)
+                    if (CampaignState.StarSystemState[(int)StarSystem.Capella].IsFriendly)
                         MissionState.HumanPlayer.Credits += 250;
                     // Each friendly system adds on its own. With all four friendly: credits +1250
                     // and interest +13.
-                    if (CampaignState.StarSystemState[(int)StarSystemID.Sol].IsFriendly)
+                    if (CampaignState.StarSystemState[(int)StarSystem.Sol].IsFriendly)
                     {
                         MissionState.HumanPlayer.Credits += 1000;
                         MissionState.HumanPlayer.Interest += 5;
                     }
-                    if (CampaignState.StarSystemState[(int)StarSystemID.SigmaXi1].IsFriendly)
+                    if (CampaignState.StarSystemState[(int)StarSystem.Procyon].IsFriendly)
                         MissionState.HumanPlayer.Interest += 5;
-                    if (CampaignState.StarSystemState[(int)StarSystemID.SigmaOmicron].IsFriendly)
+                    if (CampaignState.StarSystemState[(int)StarSystem.EpsilonEridani].IsFriendly)
                         MissionState.HumanPlayer.Interest += 3;
                 }
 

@@ -5,12 +5,7 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using NextWar.Screens;
 using System.IO;
-using NextWar.Achievements;
-using ProjectMercury.Renderers;
-using ProjectMercury.Emitters;
-using ProjectMercury;
 using Microsoft.Xna.Framework.Storage;
 
 namespace NextWar

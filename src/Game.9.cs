@@ -6,13 +6,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Helper;
-using Objects;
 using System.Linq.Expressions;
-using Effects;
-using MenuSystem;
-using Researching;
-using Statistics;
 using Keyboard = Microsoft.Xna.Framework.Input.Keyboard;
 
 namespace NextWar

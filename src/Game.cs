@@ -194,6 +194,7 @@ namespace NextWar
         {
             this.graphics = new GraphicsDeviceManager(this);
             this.graphics.PreferMultiSampling = true;
+            this.graphics.GraphicsProfile = GraphicsProfile.HiDef;
             this.graphics.PreparingDeviceSettings += this.graphics_PreparingDeviceSettings;
             this.Content.RootDirectory = "Content";
             this.IsFixedTimeStep = true;
@@ -253,8 +254,7 @@ namespace NextWar
         private void graphics_PreparingDeviceSettings(object sender, PreparingDeviceSettingsEventArgs e)
         {
             // Multisampling asks for four samples at a 1280x720 back buffer.
-            e.GraphicsDeviceInformation.PresentationParameters.MultiSampleQuality = 0;
-            e.GraphicsDeviceInformation.PresentationParameters.MultiSampleType = MultiSampleType.FourSamples;
+            e.GraphicsDeviceInformation.PresentationParameters.MultiSampleCount = 4;
             e.GraphicsDeviceInformation.PresentationParameters.BackBufferWidth = WindowWidth;
             e.GraphicsDeviceInformation.PresentationParameters.BackBufferHeight = WindowHeight;
         }
@@ -549,7 +549,7 @@ namespace NextWar
             }
 
             // Only handle the map input while the command menu is closed.
-            if ((this.commandMenu.Status == CommandMenuStatus.CommandMenuDisabled))
+            if ((this.commandMenu.Status == CommandMenuStatus.None))
             {
                 // Now make sure that the on screen instructions are correct.
                 this.UpdateGameOnScreenInstructions();

@@ -625,10 +625,10 @@ namespace NextWar
 						messageBox.Draw("Error", "You must be signed in on an Xbox\nLIVE profile, and must have sufficient\nprivileges to purchase this game.");
 
 					renderer.DrawBuffered(def.BackgroundRenderableObject, backgroundSize.Value,
-						0.0f, Game.ScreenCentre, 20, Microsoft.Xna.Framework.Graphics.Color.White);
+						0.0f, Game.ScreenCentre, 20, Microsoft.Xna.Framework.Color.White);
 
-					Microsoft.Xna.Framework.Graphics.Color pausedColour = new Microsoft.Xna.Framework.Graphics.Color(
-						Microsoft.Xna.Framework.Graphics.Color.White, pausedAlpha.Value);
+					Microsoft.Xna.Framework.Color pausedColour = new Microsoft.Xna.Framework.Color(
+						Microsoft.Xna.Framework.Color.White, pausedAlpha.Value);
 
 					renderer.DrawTextBuffered(def.PausedFont, "Paused", new Vector2(640, 85), pausedColour,
 						HTextAlignment.Centre, VTextAlignment.Centre, 21);

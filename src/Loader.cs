@@ -12,11 +12,6 @@ namespace NextWar
         private partial class Loader
         {
             /// <summary>
-            /// Holds the catalogue built by InitUpgradeTypes. It is null until that method has run,
-            /// so code reading it must run after initialisation.
-            /// </summary>
-            private UpgradeType[] upgradeTypes;
-            /// <summary>
             /// This method builds the whole upgrade catalogue in one array initializer and assigns
             /// it in a single step. A second call replaces the previous array with fresh instances,
             /// so any references held to the old entries no longer match the ones in upgradeTypes.

@@ -303,25 +303,25 @@ namespace NextWar
             renderData.EdgeVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), edgeVertices.Count,
                 BufferUsage.WriteOnly);
             renderData.EdgeVertices.SetData(edgeVertices.ToArray());
-            renderData.EdgeIndices = new IndexBuffer(device, typeof(int), edgeIndices.Count, BufferUsage.WriteOnly);
+            renderData.EdgeIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, edgeIndices.Count, BufferUsage.WriteOnly);
             renderData.EdgeIndices.SetData(edgeIndices.ToArray());
 
             renderData.DiagonalVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), diagonalVertices.Count,
                 BufferUsage.WriteOnly);
             renderData.DiagonalVertices.SetData(diagonalVertices.ToArray());
-            renderData.DiagonalIndices = new IndexBuffer(device, typeof(int), diagonalIndices.Count, BufferUsage.WriteOnly);
+            renderData.DiagonalIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, diagonalIndices.Count, BufferUsage.WriteOnly);
             renderData.DiagonalIndices.SetData(diagonalIndices.ToArray());
 
             renderData.CornerVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), cornerVertices.Count,
                 BufferUsage.WriteOnly);
             renderData.CornerVertices.SetData(cornerVertices.ToArray());
-            renderData.CornerIndices = new IndexBuffer(device, typeof(int), cornerIndices.Count, BufferUsage.WriteOnly);
+            renderData.CornerIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, cornerIndices.Count, BufferUsage.WriteOnly);
             renderData.CornerIndices.SetData(cornerIndices.ToArray());
 
             renderData.WalkableVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), walkableVertices.Count,
                 BufferUsage.WriteOnly);
             renderData.WalkableVertices.SetData(walkableVertices.ToArray());
-            renderData.WalkableIndices = new IndexBuffer(device, typeof(int), walkableIndices.Count, BufferUsage.WriteOnly);
+            renderData.WalkableIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, walkableIndices.Count, BufferUsage.WriteOnly);
             renderData.WalkableIndices.SetData(walkableIndices.ToArray());
 
             // Unwalkable and path buffers are created only when there is geometry, and otherwise
@@ -332,7 +332,7 @@ namespace NextWar
                 renderData.UnwalkableVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), unwalkableVertices.Count,
                     BufferUsage.WriteOnly);
                 renderData.UnwalkableVertices.SetData(unwalkableVertices.ToArray());
-                renderData.UnwalkableIndices = new IndexBuffer(device, typeof(int), unwalkableIndices.Count, BufferUsage.WriteOnly);
+                renderData.UnwalkableIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, unwalkableIndices.Count, BufferUsage.WriteOnly);
                 renderData.UnwalkableIndices.SetData(unwalkableIndices.ToArray());
             }
             if (pathVertices.Count > 0)
@@ -340,7 +340,7 @@ namespace NextWar
                 renderData.PathVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), pathVertices.Count,
                     BufferUsage.WriteOnly);
                 renderData.PathVertices.SetData(pathVertices.ToArray());
-                renderData.PathIndices = new IndexBuffer(device, typeof(int), pathIndices.Count, BufferUsage.WriteOnly);
+                renderData.PathIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, pathIndices.Count, BufferUsage.WriteOnly);
                 renderData.PathIndices.SetData(pathIndices.ToArray());
             }
         }

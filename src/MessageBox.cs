@@ -121,8 +121,8 @@ namespace NextWar
 
 		public void Draw(String title, String message)
 		{
-			Microsoft.Xna.Framework.Graphics.Color headingColour = new Microsoft.Xna.Framework.Graphics.Color(Microsoft.Xna.Framework.Graphics.Color.White, contentsAlpha.Value);
-			Microsoft.Xna.Framework.Graphics.Color shadowColour = new Microsoft.Xna.Framework.Graphics.Color(Microsoft.Xna.Framework.Graphics.Color.LightGray, contentsAlpha.Value * 0.75f);
+			Microsoft.Xna.Framework.Color headingColour = new Microsoft.Xna.Framework.Color(Microsoft.Xna.Framework.Color.White, contentsAlpha.Value);
+			Microsoft.Xna.Framework.Color shadowColour = new Microsoft.Xna.Framework.Color(Microsoft.Xna.Framework.Color.LightGray, contentsAlpha.Value * 0.75f);
 
 			renderer.DrawTextBuffered(def.HeadingFont, title,
 				new Vector2(480, 275), headingColour, HTextAlignment.Left, VTextAlignment.Top);
@@ -133,7 +133,7 @@ namespace NextWar
 
 			// The background draws on layer 1, under the text.
 			renderer.DrawBuffered(def.BackgroundRenderableObject, backgroundSize.Value, 0.0f, Game.ScreenCentre, 1, 
-				Microsoft.Xna.Framework.Graphics.Color.White);
+				Microsoft.Xna.Framework.Color.White);
 		}
 	}
 }

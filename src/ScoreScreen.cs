@@ -445,7 +445,7 @@ namespace NextWar
             {
                 // darkness runs from 0 to 75, giving alpha 0 to 191, so the game stays faintly
                 // visible.
-                renderer.DrawBuffered(def.FillRenderableObject, scale, 0, Game.ScreenCentre, 10, new Color(0, 0, 0, (byte)(darkness * 255 / 100)));
+                renderer.DrawBuffered(def.FillRenderableObject, scale, 0, Game.ScreenCentre, 10, new Color(0, 0, 0, darkness * 255 / 100));
             }
             else
             {

@@ -299,7 +299,7 @@ namespace NextWar
             {
                 // Play sound with variation intact
                 float pan = Rand.GetFloat(type.PanMin, type.PanMax);
-                instance = type.SoundEffect.Play(volume, pitch, pan, false);
+                instance = Play(type.SoundEffect, volume, pitch, pan);
             }
             else
             {
@@ -312,10 +312,23 @@ namespace NextWar
                 // Apply zoom factor to loudness
                 float vA = Calculate3DVolumeAttenuation(viewPosition);
 
-                instance = type.SoundEffect.Play((volume * vA), pitch, pan, false);
+                instance = Play(type.SoundEffect, (volume * vA), pitch, pan);
             }
 
             effectInfo.Instances.Add(instance);
+        }
+
+        /// <summary>
+        /// Plays a new instance of the effect once; the volume is clamped to the 0 to 1 the device takes.
+        /// </summary>
+        private static SoundEffectInstance Play(SoundEffect effect, float volume, float pitch, float pan)
+        {
+            SoundEffectInstance instance = effect.CreateInstance();
+            instance.Volume = MathHelper.Clamp(volume, 0f, 1f);
+            instance.Pitch = pitch;
+            instance.Pan = pan;
+            instance.Play();
+            return instance;
         }
 
         //

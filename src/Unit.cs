@@ -282,6 +282,13 @@ namespace NextWar
             Game.DrawHealthBar(renderer, this, shield);
         }
 
+        /// <summary>
+        /// Units have no build queue, so there is nothing to stop.
+        /// </summary>
+        public void Stop()
+        {
+        }
+
         public bool IsDead()
         {
             // Matches the 0.1 floor set by the Health clamp.

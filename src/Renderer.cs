@@ -1,0 +1,308 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace NextWar
+{
+    /// <summary>
+    /// Buffers the draws of a frame and draws them at Flush, back (high z) to front (z 0), on the
+    /// fixed 1280x720 grid. World-space draws go through the current camera as
+    /// GameMath.ToScreenSpace does. Every ShaderType draws like Regular: no effect files exist.
+    /// </summary>
+    public class Renderer
+    {
+        /// <summary>
+        /// The deepest z a draw may use; the map sits at 500.
+        /// </summary>
+        public const float MaxDepth = 1000f;
+
+        /// <summary>
+        /// The vertex and index buffers of a map, one pair per kind of tile geometry.
+        /// </summary>
+        public class MapRenderData
+        {
+            public VertexBuffer EdgeVertices, DiagonalVertices, CornerVertices, WalkableVertices, UnwalkableVertices, PathVertices;
+            public IndexBuffer EdgeIndices, DiagonalIndices, CornerIndices, WalkableIndices, UnwalkableIndices, PathIndices;
+        }
+
+        private class DrawItem
+        {
+            public int Z, HashCode, Order;
+            public Texture2D Texture;
+            public BlendState Blend;
+            public SpriteFont Font;
+            public string Text;
+            public Vector2 Position, Origin, Scale;
+            public float Rotation;
+            public Color Colour;
+        }
+
+        private GraphicsDeviceManager graphics;
+        private SpriteBatch spriteBatch;
+        private BasicEffect mapEffect;
+        private Dictionary<string, SpriteFont> fonts = new Dictionary<string, SpriteFont>();
+        private Dictionary<int, BlendState> blendStates = new Dictionary<int, BlendState>();
+        private List<DrawItem> items = new List<DrawItem>();
+        private MapRenderData map;
+
+        public GameCamera Camera { get; set; }
+
+        public Renderer(GraphicsDeviceManager graphics, GameCamera camera)
+        {
+            this.graphics = graphics;
+            this.Camera = camera;
+            this.spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
+            this.mapEffect = new BasicEffect(graphics.GraphicsDevice) { TextureEnabled = true, VertexColorEnabled = true };
+        }
+
+        /// <summary>
+        /// Loads a font through the AsyncLoader once; further calls for the same name do nothing.
+        /// </summary>
+        public void LoadFont(string name)
+        {
+            GetFont(name);
+        }
+
+        private SpriteFont GetFont(string name)
+        {
+            SpriteFont font;
+            lock (fonts)
+            {
+                if (fonts.TryGetValue(name, out font))
+                {
+                    return font;
+                }
+            }
+
+            // Loaded outside the lock: a load on a loader thread waits for the main thread,
+            // which may be drawing with the fonts already loaded.
+            font = Game.AsyncLoader.Load<SpriteFont>(name);
+            lock (fonts)
+            {
+                fonts[name] = font;
+            }
+            return font;
+        }
+
+        private BlendState GetBlendState(RenderableObject ro)
+        {
+            int key = ((int)ro.SrcBlend << 8) + (int)ro.DestBlend;
+            BlendState state;
+            if (!blendStates.TryGetValue(key, out state))
+            {
+                state = new BlendState
+                {
+                    ColorSourceBlend = ro.SrcBlend, AlphaSourceBlend = ro.SrcBlend,
+                    ColorDestinationBlend = ro.DestBlend, AlphaDestinationBlend = ro.DestBlend
+                };
+                blendStates.Add(key, state);
+            }
+            return state;
+        }
+
+        private void Add(DrawItem item, Vector2 position, bool screenSpace)
+        {
+            if (!screenSpace)
+            {
+                position = GameMath.ToScreenSpace(position, Camera);
+                item.Scale /= Camera.Zoom;
+                item.Rotation -= Camera.Rotation;
+            }
+            item.Position = position;
+            item.Rotation = MathHelper.ToRadians(item.Rotation);
+            lock (items)
+            {
+                item.Order = items.Count;
+                items.Add(item);
+            }
+        }
+
+        public void DrawBuffered(RenderableObject ro, Vector2 scale, float rotation, Vector2 position, int z, Color colour, bool screenSpace = true)
+        {
+            Add(new DrawItem
+            {
+                Z = z, HashCode = ro.HashCode, Texture = ro.Texture, Blend = GetBlendState(ro),
+                Origin = ro.Origin, Scale = ro.Scale * scale, Rotation = rotation, Colour = colour
+            }, position, screenSpace);
+        }
+
+        public void DrawBuffered(RenderableObject ro, Vector2 scale, float rotation, Vector2 position, int z, bool screenSpace = true)
+        {
+            DrawBuffered(ro, scale, rotation, position, z, Color.White, screenSpace);
+        }
+
+        public void DrawBuffered(RenderableObject ro, float scale, float rotation, Vector2 position, int z, Color colour, bool screenSpace = true)
+        {
+            DrawBuffered(ro, new Vector2(scale), rotation, position, z, colour, screenSpace);
+        }
+
+        public void DrawBuffered(RenderableObject ro, float scale, float rotation, Vector2 position, int z, bool screenSpace = true)
+        {
+            DrawBuffered(ro, new Vector2(scale), rotation, position, z, Color.White, screenSpace);
+        }
+
+        public void DrawTextBuffered(string font, string text, Vector2 position, Color colour, HTextAlignment hAlign,
+            VTextAlignment vAlign, int z = 0, bool screenSpace = true)
+        {
+            DrawTextBuffered(font, text, Vector2.One, position, colour, hAlign, vAlign, z, screenSpace);
+        }
+
+        public void DrawTextBuffered(string font, string text, Vector2 scale, Vector2 position, Color colour,
+            HTextAlignment hAlign, VTextAlignment vAlign, int z, bool screenSpace)
+        {
+            SpriteFont spriteFont = GetFont(font);
+            Vector2 size = spriteFont.MeasureString(text);
+            Vector2 origin = new Vector2(
+                hAlign == HTextAlignment.Left ? 0 : hAlign == HTextAlignment.Right ? size.X : size.X / 2,
+                vAlign == VTextAlignment.Top ? 0 : vAlign == VTextAlignment.Bottom ? size.Y : size.Y / 2);
+            Add(new DrawItem
+            {
+                Z = z, Font = spriteFont, Text = text, Blend = BlendState.NonPremultiplied,
+                Origin = origin, Scale = scale, Colour = colour
+            }, position, screenSpace);
+        }
+
+        /// <summary>
+        /// Draws text wrapped at the box's width; position is the centre of the box and the
+        /// alignments place the block inside it.
+        /// </summary>
+        public void DrawWordWrappedTextBuffered(string font, string text, Vector2 position, Vector2 boxSize, Color colour,
+            HTextAlignment hAlign, VTextAlignment vAlign, int z, bool screenSpace = true)
+        {
+            string wrapped = WordWrap(GetFont(font), text, boxSize.X);
+            Vector2 anchor = position + new Vector2(
+                hAlign == HTextAlignment.Left ? -boxSize.X / 2 : hAlign == HTextAlignment.Right ? boxSize.X / 2 : 0,
+                vAlign == VTextAlignment.Top ? -boxSize.Y / 2 : vAlign == VTextAlignment.Bottom ? boxSize.Y / 2 : 0);
+            DrawTextBuffered(font, wrapped, anchor, colour, hAlign, vAlign, z, screenSpace);
+        }
+
+        public Vector2 MeasureString(string font, string text)
+        {
+            return GetFont(font).MeasureString(text);
+        }
+
+        public Vector2 MeasureWordwrappedString(string font, string text, Vector2 boxSize)
+        {
+            SpriteFont spriteFont = GetFont(font);
+            return spriteFont.MeasureString(WordWrap(spriteFont, text, boxSize.X));
+        }
+
+        private static string WordWrap(SpriteFont font, string text, float width)
+        {
+            StringBuilder result = new StringBuilder();
+            foreach (string paragraph in text.Split('\n'))
+            {
+                string line = "";
+                foreach (string word in paragraph.Split(' '))
+                {
+                    string candidate = line.Length == 0 ? word : line + " " + word;
+                    if (line.Length > 0 && font.MeasureString(candidate).X > width)
+                    {
+                        result.Append(line).Append('\n');
+                        candidate = word;
+                    }
+                    line = candidate;
+                }
+                result.Append(line).Append('\n');
+            }
+            return result.ToString(0, result.Length - 1);
+        }
+
+        /// <summary>
+        /// True when the point lies on the 1280x720 screen.
+        /// </summary>
+        public bool PointInFrustum(Vector2 screenPoint)
+        {
+            return screenPoint.X >= 0 && screenPoint.X <= Game.WindowWidth && screenPoint.Y >= 0 && screenPoint.Y <= Game.WindowHeight;
+        }
+
+        public void DrawMapBuffered(MapRenderData renderData)
+        {
+            this.map = renderData;
+        }
+
+        /// <summary>
+        /// Draws everything buffered since the last flush and empties the buffers.
+        /// </summary>
+        public void Flush()
+        {
+            GraphicsDevice device = graphics.GraphicsDevice;
+            if (map != null)
+            {
+                DrawMap(device);
+                map = null;
+            }
+
+            List<DrawItem> drawList;
+            lock (items)
+            {
+                drawList = new List<DrawItem>(items);
+                items.Clear();
+            }
+            drawList.Sort((a, b) => a.Z != b.Z ? b.Z.CompareTo(a.Z)
+                : a.HashCode != b.HashCode ? a.HashCode.CompareTo(b.HashCode) : a.Order.CompareTo(b.Order));
+
+            BlendState current = null;
+            foreach (DrawItem item in drawList)
+            {
+                if (item.Blend != current)
+                {
+                    if (current != null) spriteBatch.End();
+                    current = item.Blend;
+                    spriteBatch.Begin(SpriteSortMode.Deferred, current, SamplerState.LinearClamp);
+                }
+                if (item.Font != null)
+                {
+                    spriteBatch.DrawString(item.Font, item.Text, item.Position, item.Colour, item.Rotation, item.Origin, item.Scale, SpriteEffects.None, 0);
+                }
+                else
+                {
+                    spriteBatch.Draw(item.Texture, item.Position, null, item.Colour, item.Rotation, item.Origin, item.Scale, SpriteEffects.None, 0);
+                }
+            }
+            if (current != null) spriteBatch.End();
+        }
+
+        private void DrawMap(GraphicsDevice device)
+        {
+            // World space to the screen grid: the camera's translate, rotate and zoom, then the
+            // grid to clip space.
+            mapEffect.World = Matrix.CreateTranslation(-Camera.Position.X, -Camera.Position.Y, 0)
+                * Matrix.CreateRotationZ(MathHelper.ToRadians(-Camera.Rotation))
+                * Matrix.CreateScale(1 / Camera.Zoom, 1 / Camera.Zoom, 1);
+            mapEffect.View = Matrix.Identity;
+            mapEffect.Projection = Matrix.CreateOrthographicOffCenter(-Game.WindowWidth / 2, Game.WindowWidth / 2,
+                Game.WindowHeight / 2, -Game.WindowHeight / 2, -MaxDepth, MaxDepth);
+            device.BlendState = BlendState.NonPremultiplied;
+            device.DepthStencilState = DepthStencilState.None;
+            device.RasterizerState = RasterizerState.CullNone;
+            device.SamplerStates[0] = SamplerState.LinearClamp;
+
+            GameData data = Game.GameData;
+            DrawMapPart(device, map.WalkableVertices, map.WalkableIndices, data.MapTileWalkableRenderableObject);
+            DrawMapPart(device, map.UnwalkableVertices, map.UnwalkableIndices, data.MapTileUnwalkableRenderableObject);
+            DrawMapPart(device, map.PathVertices, map.PathIndices, data.MapTilePathRenderableObject);
+            DrawMapPart(device, map.EdgeVertices, map.EdgeIndices, data.MapTileEdgeRenderableObject);
+            DrawMapPart(device, map.DiagonalVertices, map.DiagonalIndices, data.MapTileDiagonalEdgeRenderableObject);
+            DrawMapPart(device, map.CornerVertices, map.CornerIndices, data.MapTileCornerEdgeRenderableObject);
+        }
+
+        private void DrawMapPart(GraphicsDevice device, VertexBuffer vertices, IndexBuffer indices, RenderableObject ro)
+        {
+            if (vertices == null || indices == null)
+            {
+                return;
+            }
+            mapEffect.Texture = ro.Texture;
+            device.SetVertexBuffer(vertices);
+            device.Indices = indices;
+            foreach (EffectPass pass in mapEffect.CurrentTechnique.Passes)
+            {
+                pass.Apply();
+                device.DrawIndexedPrimitives(PrimitiveType.TriangleList, 0, 0, indices.IndexCount / 3);
+            }
+        }
+    }
+}
