@@ -123,14 +123,14 @@ namespace NextWar
                     break;
             }
 
+            // The loader thread fills the instruction list; it is read only once loading is over.
             if (this.gameState >= GameState.MainMenuLoad)
             {
                 this.soundManager.Update();
-            }
-
-            foreach (OnScreenInstruction onScreenInstruction in OnScreenInstructions)
-            {
-                onScreenInstruction.Update();
+                foreach (OnScreenInstruction onScreenInstruction in OnScreenInstructions)
+                {
+                    onScreenInstruction.Update();
+                }
             }
 
             base.Update(gameTime);

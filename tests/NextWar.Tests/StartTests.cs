@@ -1,0 +1,31 @@
+using System.IO;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace NextWar.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void StartReachesMainMenuWithActivePlayerAndStoredOptions()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                Directory.CreateDirectory(driver.ContainerFolder);
+                File.WriteAllText(Path.Combine(driver.ContainerFolder, "Options.dat"),
+                    "<?xml version=\"1.0\"?><Options><Brightness>3</Brightness><Contrast>4</Contrast><CameraSensitivity>5</CameraSensitivity>"
+                    + "<MusicVolume>6</MusicVolume><SFXVolume>7</SFXVolume><RenderScale>8</RenderScale></Options>");
+
+                driver.StartToMainMenu();
+
+                InputManager input = (InputManager)driver.Field("inputManager");
+                Assert.True(input.Initialised);
+                Assert.Equal(PlayerIndex.One, input.ActivePlayer);
+                Assert.Equal(7, Game.Options.SFXVolume);
+                Assert.Equal(5, Game.Options.CameraSensitivity);
+                Assert.Same(Game.GameData.ShellMap, Game.MissionState.Map.Type);
+            }
+        }
+    }
+}
