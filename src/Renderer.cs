@@ -152,6 +152,11 @@ namespace NextWar
         public void DrawTextBuffered(string font, string text, Vector2 scale, Vector2 position, Color colour,
             HTextAlignment hAlign, VTextAlignment vAlign, int z, bool screenSpace)
         {
+            // A slot with no text (such as an empty command button label) draws nothing.
+            if (text == null)
+            {
+                return;
+            }
             SpriteFont spriteFont = GetFont(font);
             Vector2 size = spriteFont.MeasureString(text);
             Vector2 origin = new Vector2(

@@ -1,5 +1,7 @@
 // Stand-in for the Xbox 360 controller: reads the real pad when one is connected, else maps the
-// keyboard to the first player's pad (the README lists the keys). Tests set ReadKeyboard.
+// keyboard to the first player's pad (the README lists the keys; Left Shift halves the left
+// stick's sideways push, for the directions between the eight arrow-key ones). Tests set
+// ReadKeyboard.
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -40,7 +42,8 @@ namespace NextWar
                 }
             }
             return new GamePadState(
-                new GamePadThumbSticks(Axes(keyboard, Keys.Left, Keys.Right, Keys.Down, Keys.Up), Axes(keyboard, Keys.J, Keys.L, Keys.K, Keys.I)),
+                new GamePadThumbSticks(Axes(keyboard, Keys.Left, Keys.Right, Keys.Down, Keys.Up) * (keyboard.IsKeyDown(Keys.LeftShift) ? new Vector2(0.5f, 1f) : Vector2.One),
+                    Axes(keyboard, Keys.J, Keys.L, Keys.K, Keys.I)),
                 new GamePadTriggers(keyboard.IsKeyDown(Keys.Z) ? 1f : 0f, keyboard.IsKeyDown(Keys.C) ? 1f : 0f),
                 new GamePadButtons(pressed),
                 new GamePadDPad(State(keyboard, Keys.T), State(keyboard, Keys.G), State(keyboard, Keys.F), State(keyboard, Keys.H)));
