@@ -498,15 +498,14 @@ namespace NextWar
         /// <returns></returns>
         public static bool HasAllUpgrades()
         {
-            // Upgrade names are compared against the tower bonus name list, not against a separate
-            // upgrade list. An empty name list returns true.
-            foreach (string towerName in GameData.AllTowersBonusNames)
+            // An empty name list returns true.
+            foreach (string upgradeName in GameData.AllUpgradesBonusNames)
             {
                 bool hasUpgrade = false;
 
                 foreach (UpgradeType u in MissionState.UpgradeList)
                 {
-                    if (u.Name == towerName)
+                    if (u.Name == upgradeName)
                     {
                         hasUpgrade = true;
                         break;

@@ -871,10 +871,11 @@ namespace NextWar
                         this.mainMenu.UpdateSkirmishMapList();
                     }
 
-                    Game.MissionState.TimeTaken += DateTime.Now - this.missionStartTime;
-                    // The mission's whole TimeTaken is added here, and that total already includes
-                    // time banked at each menu pause.
-                    Game.PlayTime += Game.MissionState.TimeTaken;
+                    // Only the stretch since play last started is added: earlier stretches were
+                    // banked at each menu pause, and a surrender comes from the paused menu.
+                    TimeSpan lastStretch = this.gameState == GameState.InGame ? DateTime.Now - this.missionStartTime : TimeSpan.Zero;
+                    Game.MissionState.TimeTaken += lastStretch;
+                    Game.PlayTime += lastStretch;
                     Game.Cinematic = true;
                     this.scoreScreen.Reset();
                     this.soundManager.PlayMusicPlaylist(GameData.ScoreMusicPlaylist);

@@ -115,6 +115,28 @@ namespace NextWar.Tests
             Frames(90);
         }
 
+        /// <summary>
+        /// From the main menu through the skirmish screen into the first map's mission.
+        /// </summary>
+        public void StartSkirmish()
+        {
+            StartToMainMenu();
+            Press(Keys.Down);
+            Press(Keys.Space, 120);
+            Press(Keys.Space);
+            RunUntil(() => State == "InGame");
+        }
+
+        /// <summary>
+        /// Holds keys together for some frames, then releases them.
+        /// </summary>
+        public void Hold(int frames, params Keys[] keys)
+        {
+            foreach (Keys key in keys) Hold(key, true);
+            Frames(frames);
+            foreach (Keys key in keys) Hold(key, false);
+        }
+
         public void Dispose()
         {
             Game.Dispose();

@@ -1,0 +1,140 @@
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace NextWar.Tests
+{
+    public class SkirmishTests
+    {
+        private static Game.GlobalMissionState Mission
+        {
+            get { return Game.MissionState; }
+        }
+
+        /// <summary>
+        /// Y on the tile under the cursor, then A with the stick towards the ring's laser tower.
+        /// </summary>
+        private static void BuildLaserTower(GameDriver driver)
+        {
+            driver.Press(Keys.Y, 10);
+            driver.Hold(Keys.Down, true);
+            driver.Hold(Keys.Left, true);
+            driver.Press(Keys.Space, 2);
+            driver.Hold(Keys.Down, false);
+            driver.Hold(Keys.Left, false);
+            driver.Frames(10);
+        }
+
+        private static Structure Headquarters
+        {
+            get { return Mission.StructureList.Single(s => s.Type.IsHeadquarters); }
+        }
+
+        [Fact]
+        public void TowerIsBuiltOnWalkableGroundForItsCostAndRefusedElsewhere()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.StartSkirmish();
+                Assert.Equal("Capella", Game.LastMission);
+
+                // The cursor starts on the path, where nothing may be built.
+                BuildLaserTower(driver);
+                Assert.Single(Mission.StructureList);
+
+                // Ten frames of the left stick move the view to a walkable tile.
+                driver.Hold(10, Keys.Left);
+                decimal spentBefore = Mission.CreditsSpent;
+                BuildLaserTower(driver);
+                Structure tower = Mission.StructureList.Single(s => s.Type.Name == "LaserTower");
+                Assert.True(Mission.Map.IsTileWalkable(tower.Position));
+                driver.RunUntil(() => !tower.IsConstructing, 1000);
+                Assert.Equal(tower.Type.Cost, Mission.CreditsSpent - spentBefore);
+                Assert.Equal(1, Mission.TowersBuilt);
+
+                // With no credits a new tower's construction does not advance.
+                Mission.HumanPlayer.Credits = 0m;
+                driver.Hold(10, Keys.Down);
+                BuildLaserTower(driver);
+                Structure unpaid = Mission.StructureList.Last();
+                driver.Frames(200);
+                Assert.True(unpaid.IsConstructing);
+                Assert.Equal(0f, unpaid.CompleteFrac);
+            }
+        }
+
+        [Fact]
+        public void WaveSentEarlyIsShotDownAndPaysCredits()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.StartSkirmish();
+                driver.Hold(10, Keys.Left);
+                driver.Hold(20, Keys.Up);
+                BuildLaserTower(driver);
+                driver.Press(Keys.Back);
+                Assert.True(Mission.UnitList.Count > 0);
+                decimal creditsBefore = Mission.HumanPlayer.Credits;
+                driver.RunUntil(() => Mission.UnitsDestroyed > 0, 3000);
+                Assert.True(Mission.CreditsCollected > 0m);
+                Assert.True(Mission.HumanPlayer.Credits > creditsBefore - 100m);
+            }
+        }
+
+        [Fact]
+        public void LosingTheHeadquartersIsADefeatAndClearingTheWavesAVictory()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.StartSkirmish();
+                Headquarters.Damage(1000000m, 1m);
+                driver.RunUntil(() => driver.State == "ScoreScreen", 10);
+                Assert.False((bool)driver.Field("victory"));
+
+                // The score screen's OK goes back to the menu over the shell battle and writes the
+                // autosave.
+                object scoreScreen = driver.Field("scoreScreen");
+                driver.RunUntil(() => (int)scoreScreen.GetType().GetField("stage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(scoreScreen) >= 30);
+                driver.Press(Keys.Space);
+                driver.RunUntil(() => driver.State == "MainMenu");
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(driver.ContainerFolder, "save0.sav")));
+
+                // The menu keeps its focus on Skirmish.
+                driver.Frames(90);
+                driver.Press(Keys.Space, 120);
+                driver.Press(Keys.Space);
+                driver.RunUntil(() => driver.State == "InGame");
+                Mission.SpawnWave = Mission.Map.Type.SpawnList.Count;
+                Mission.UnitList.Clear();
+                driver.RunUntil(() => driver.State == "ScoreScreen", 10);
+                Assert.True((bool)driver.Field("victory"));
+            }
+        }
+
+        [Fact]
+        public void ResearchedTowerUpgradeRaisesItsDamage()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.StartSkirmish();
+                driver.Hold(10, Keys.Left);
+                BuildLaserTower(driver);
+                Structure tower = Mission.StructureList.Single(s => s.Type.Name == "LaserTower");
+                driver.RunUntil(() => !tower.IsConstructing, 1000);
+                decimal damageBefore = tower.CalculateCumulativeDamageMultiplier();
+
+                // A on the tower selects it; X opens its commands; the first upgrade sits left.
+                driver.Press(Keys.Space);
+                Assert.True(tower.IsSelected);
+                driver.Press(Keys.X, 10);
+                driver.Hold(Keys.Left, true);
+                driver.Press(Keys.Space, 2);
+                driver.Hold(Keys.Left, false);
+                driver.RunUntil(() => tower.UpgradeList.Any(u => u.Name == "LaserTower1Upgrade"), 2000);
+                Assert.True(tower.CalculateCumulativeDamageMultiplier() > damageBefore);
+            }
+        }
+    }
+}
