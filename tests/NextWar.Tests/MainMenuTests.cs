@@ -1,4 +1,8 @@
+using System.IO;
 using System.Reflection;
+using System.Xml.Serialization;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -38,6 +42,64 @@ namespace NextWar.Tests
                 driver.Press(Keys.Left);
                 driver.Press(Keys.Space, 30);
                 Assert.True(ExitRequested(driver));
+            }
+        }
+    
+        [Fact]
+        public void OptionsConfirmedAreWrittenToOptionsDatAndTakeEffect()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.StartToMainMenu();
+                // Campaign, Skirmish, How To Play, Options.
+                for (int i = 0; i < 3; i++) driver.Press(Keys.Down);
+                driver.Press(Keys.Space, 120);
+                // Camera Sensitivity, Brightness, Contrast, Music Volume, SFX Volume.
+                for (int i = 0; i < 4; i++) driver.Press(Keys.Down);
+                for (int i = 0; i < 3; i++) driver.Press(Keys.Right);
+                // Render Scale, Default, Confirm.
+                for (int i = 0; i < 3; i++) driver.Press(Keys.Down);
+                driver.Press(Keys.Space);
+
+                using (FileStream file = File.OpenRead(Path.Combine(driver.ContainerFolder, "Options.dat")))
+                {
+                    Options saved = (Options)new XmlSerializer(typeof(Options)).Deserialize(file);
+                    Assert.Equal(13, saved.SFXVolume);
+                    Assert.Equal(10, saved.MusicVolume);
+                }
+                Assert.Equal(13 / 20f, SoundEffect.MasterVolume, 3);
+            }
+        }
+
+        [Fact]
+        public void TrialPurchaseWithoutProfileShowsErrorAndMenuRebuildsWhenTrialEnds()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.StartToMainMenu();
+                MainMenu menu = (MainMenu)driver.Field("mainMenu");
+                Assert.True((bool)Private(menu, "trialMode"));
+
+                // Up from Campaign wraps to Purchase Game.
+                driver.Press(Keys.Up);
+                driver.Press(Keys.Space, 30);
+                Assert.True((bool)Private(menu, "inMessageBox"));
+                Assert.True(Guide.IsTrialMode);
+                driver.Press(Keys.Space, 30);
+                Assert.False((bool)Private(menu, "inMessageBox"));
+
+                try
+                {
+                    Guide.SetTrialModeForTest(false);
+                    driver.Frames(2);
+                    Assert.False((bool)Private(menu, "trialMode"));
+                    Button campaign = (Button)Private(menu, "campaignButton");
+                    Assert.Same(Private(menu, "exitButton"), campaign.ButtonUp);
+                }
+                finally
+                {
+                    Guide.SetTrialModeForTest(true);
+                }
             }
         }
     }
