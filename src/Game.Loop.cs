@@ -160,7 +160,11 @@ namespace NextWar
                     break;
 
                 case GameState.MainMenu:
-                    this.DrawWorld();
+                    // The galaxy map has a camera of its own and covers the shell battle.
+                    if (this.mainMenu.CurrentScreen != MainMenu.Screen.GalaxyMap)
+                    {
+                        this.DrawWorld();
+                    }
                     this.mainMenu.Draw();
                     break;
 

@@ -121,6 +121,12 @@ namespace NextWar
 
         public void DrawBuffered(RenderableObject ro, Vector2 scale, float rotation, Vector2 position, int z, Color colour, bool screenSpace = true)
         {
+            // An object a definition leaves unnamed (such as the galaxy map's intro overlay)
+            // draws nothing.
+            if (ro == null)
+            {
+                return;
+            }
             Add(new DrawItem
             {
                 Z = z, HashCode = ro.HashCode, Texture = ro.Texture, Blend = GetBlendState(ro),
