@@ -27,11 +27,20 @@ namespace NextWar.Tests
 
         public string StorageFolder { get; private set; }
 
-        public GameDriver()
+        private readonly bool ownsStorage;
+
+        /// <summary>
+        /// A game on a fresh storage folder, or on the folder of an earlier game.
+        /// </summary>
+        public GameDriver(string storageFolder = null)
         {
-            StorageFolder = Path.Combine(Path.GetTempPath(), "nextwar-test-" + Guid.NewGuid().ToString("N"));
+            ownsStorage = storageFolder == null;
+            StorageFolder = storageFolder ?? Path.Combine(Path.GetTempPath(), "nextwar-test-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("NEXTWAR_STORAGE", StorageFolder);
             GamePad.ReadKeyboard = () => new KeyboardState(new List<Keys>(held).ToArray());
+            // The tick count and the buttons' shared focus timer start as in a new process.
+            Game.TickCount = 0;
+            Button.TransferFocusTime = 0;
             Game = new Game();
             Game.IsFixedTimeStep = false;
             // Tests read no pixels: a small back buffer without multisampling keeps software
@@ -128,6 +137,17 @@ namespace NextWar.Tests
         }
 
         /// <summary>
+        /// Start opens the pause menu; its buttons run Save, Load, How To Play, Options,
+        /// Surrender, Resume. Returns after the opening animation.
+        /// </summary>
+        public void Pause()
+        {
+            Press(Keys.Enter);
+            Assert.Equal("InGameMenu", State);
+            Frames(90);
+        }
+
+        /// <summary>
         /// Holds keys together for some frames, then releases them.
         /// </summary>
         public void Hold(int frames, params Keys[] keys)
@@ -141,7 +161,7 @@ namespace NextWar.Tests
         {
             Game.Dispose();
             GamePad.ReadKeyboard = Keyboard.GetState;
-            if (Directory.Exists(StorageFolder)) Directory.Delete(StorageFolder, true);
+            if (ownsStorage && Directory.Exists(StorageFolder)) Directory.Delete(StorageFolder, true);
         }
     }
 }
