@@ -112,11 +112,8 @@ namespace NextWar
             }
             item.Position = position;
             item.Rotation = MathHelper.ToRadians(item.Rotation);
-            lock (items)
-            {
-                item.Order = items.Count;
-                items.Add(item);
-            }
+            item.Order = items.Count;
+            items.Add(item);
         }
 
         public void DrawBuffered(RenderableObject ro, Vector2 scale, float rotation, Vector2 position, int z, Color colour, bool screenSpace = true)
@@ -246,17 +243,11 @@ namespace NextWar
                 map = null;
             }
 
-            List<DrawItem> drawList;
-            lock (items)
-            {
-                drawList = new List<DrawItem>(items);
-                items.Clear();
-            }
-            drawList.Sort((a, b) => a.Z != b.Z ? b.Z.CompareTo(a.Z)
+            items.Sort((a, b) => a.Z != b.Z ? b.Z.CompareTo(a.Z)
                 : a.HashCode != b.HashCode ? a.HashCode.CompareTo(b.HashCode) : a.Order.CompareTo(b.Order));
 
             BlendState current = null;
-            foreach (DrawItem item in drawList)
+            foreach (DrawItem item in items)
             {
                 if (item.Blend != current)
                 {
@@ -274,6 +265,7 @@ namespace NextWar
                 }
             }
             if (current != null) spriteBatch.End();
+            items.Clear();
         }
 
         private void DrawMap(GraphicsDevice device)
