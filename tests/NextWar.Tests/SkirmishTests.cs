@@ -54,12 +54,17 @@ namespace NextWar.Tests
                 Assert.Equal(tower.Type.Cost, Mission.CreditsSpent - spentBefore);
                 Assert.Equal(1, Mission.TowersBuilt);
 
-                // With no credits a new tower's construction does not advance.
+                // With no credits a new tower's construction does not advance. Credits are held
+                // at zero, as the first tower's kills and each wave's interest would pay some.
                 Mission.HumanPlayer.Credits = 0m;
                 driver.Hold(10, Keys.Down);
                 BuildLaserTower(driver);
                 Structure unpaid = Mission.StructureList.Last();
-                driver.Frames(200);
+                for (int i = 0; i < 200; i++)
+                {
+                    Mission.HumanPlayer.Credits = 0m;
+                    driver.Frames(1);
+                }
                 Assert.True(unpaid.IsConstructing);
                 Assert.Equal(0f, unpaid.CompleteFrac);
             }
