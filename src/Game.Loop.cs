@@ -337,13 +337,13 @@ namespace NextWar
         }
 
         /// <summary>
-        /// The player's interest, stored in tenths of a percent, on the sidebar's interest panel.
+        /// The player's interest, the whole percent paid at each wave start, on the sidebar's interest panel.
         /// </summary>
         public void DrawInterest(Vector2 position, float alpha, int z)
         {
             Sidebar sidebar = GameData.Sidebar;
             this.renderer.DrawBuffered(sidebar.InterestRenderableObject, 1f, 0f, position, z + 1, new Color(Color.White, alpha));
-            this.renderer.DrawTextBuffered(sidebar.MainFont, (MissionState.HumanPlayer.Interest / 10f).ToString("0.0") + "%", position + sidebar.InterestTextOffset,
+            this.renderer.DrawTextBuffered(sidebar.MainFont, MissionState.HumanPlayer.Interest + "%", position + sidebar.InterestTextOffset,
                 new Color(sidebar.InterestTextColour, alpha), HTextAlignment.Centre, VTextAlignment.Centre, z);
         }
 

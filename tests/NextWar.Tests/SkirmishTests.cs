@@ -76,14 +76,26 @@ namespace NextWar.Tests
             using (GameDriver driver = new GameDriver())
             {
                 driver.StartSkirmish();
+
+                // The sidebar's interest readout is the percent that the first wave's start pays.
+                object renderer = driver.Field("renderer");
+                driver.Game.DrawInterest(Vector2.Zero, 1f, 0);
+                System.Collections.IList drawn = (System.Collections.IList)renderer.GetType().GetField("items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(renderer);
+                object readout = drawn[drawn.Count - 1];
+                Assert.Equal("3%", readout.GetType().GetField("Text").GetValue(readout));
+                decimal creditsAtStart = Mission.HumanPlayer.Credits;
+                driver.Press(Keys.Back);
+                Assert.Equal(creditsAtStart * 1.03m, Mission.HumanPlayer.Credits);
+
                 driver.Hold(10, Keys.Left);
                 driver.Hold(20, Keys.Up);
                 BuildLaserTower(driver);
                 driver.Press(Keys.Back);
                 Assert.True(Mission.UnitList.Count > 0);
                 decimal creditsBefore = Mission.HumanPlayer.Credits;
+                decimal collectedBefore = Mission.CreditsCollected;
                 driver.RunUntil(() => Mission.UnitsDestroyed > 0, 3000);
-                Assert.True(Mission.CreditsCollected > 0m);
+                Assert.True(Mission.CreditsCollected > collectedBefore);
                 Assert.True(Mission.HumanPlayer.Credits > creditsBefore - 100m);
             }
         }
