@@ -16,7 +16,7 @@ namespace NextWar
             {
                 this.mapDefinitions = new MapDefinition[]
                 {
-                    PlainMap("ShellMap", "Shell", "CapellaPreview", "Cine_HumanHeadquarters", "Cine_Enemy2"),
+                    ShellMap(),
                     PlainMap("CampaignMap_Capella", "Capella", "CapellaPreview", "HumanHeadquarters", "Spinner1"),
                     PlainMap("CampaignMap_Arcturus", "Arcturus", "ArcturusPreview", "HumanHeadquarters", "Spinner2"),
                     PlainMap("CampaignMap_Vega", "Vega", "VegaPreview", "HumanHeadquarters", "Boxy1"),
@@ -30,12 +30,38 @@ namespace NextWar
                 };
             }
 
+            /// <summary>
+            /// The menu's battle: the plain map held by the cinematic tech centre and towers
+            /// beside its path, against thirty waves of the cinematic enemies (about ten minutes).
+            /// </summary>
+            private static MapDefinition ShellMap()
+            {
+                MapDefinition map = PlainMap("ShellMap", "Shell", "CapellaPreview", "Cine_HumanHeadquarters", "Cine_Enemy2");
+                map.StartingStructureList.AddRange(new[]
+                {
+                    new StartingStructure { Name = "Cine_TechCentre", Position = new Point(3, 3) },
+                    new StartingStructure { Name = "Cine_LaserTower", Position = new Point(2, 0) },
+                    new StartingStructure { Name = "Cine_AdvancedLaserTower", Position = new Point(4, 0) },
+                    new StartingStructure { Name = "Cine_RailTower", Position = new Point(5, 2) },
+                    new StartingStructure { Name = "Cine_PrismTower", Position = new Point(7, 1) },
+                    new StartingStructure { Name = "Cine_EMPTower", Position = new Point(5, 6) },
+                    new StartingStructure { Name = "Cine_DoomTower", Position = new Point(8, 0) }
+                });
+                string[] enemies = { "Cine_Enemy2", "Cine_Enemy3", "Cine_Enemy4" };
+                map.SpawnList.Clear();
+                for (int i = 0; i < 30; i++)
+                {
+                    map.SpawnList.Add(new SpawnWave { UnitTypeName = enemies[i % 3], WaveDelay = 10f, UnitDelay = 2f, Count = 5, HealthMultiplier = 0.2m, Cash = 10m });
+                }
+                return map;
+            }
+
             private static MapDefinition PlainMap(string name, string displayName, string preview, string headquarters, string unitType)
             {
                 List<SpawnWave> waves = new List<SpawnWave>();
                 for (int i = 1; i <= 3; i++)
                 {
-                    waves.Add(new SpawnWave { UnitTypeName = unitType, WaveDelay = 10f, UnitDelay = 1f, Count = 3 * i, HealthMultiplier = i, Cash = 10m });
+                    waves.Add(new SpawnWave { UnitTypeName = unitType, WaveDelay = 10f, UnitDelay = 1f, Count = 4 * i, HealthMultiplier = i, Cash = 10m });
                 }
 
                 return new MapDefinition

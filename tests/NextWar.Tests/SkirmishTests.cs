@@ -27,11 +27,6 @@ namespace NextWar.Tests
             driver.Frames(10);
         }
 
-        private static Structure Headquarters
-        {
-            get { return Mission.StructureList.Single(s => s.Type.IsHeadquarters); }
-        }
-
         [Fact]
         public void TowerIsBuiltOnWalkableGroundForItsCostAndRefusedElsewhere()
         {
@@ -101,14 +96,15 @@ namespace NextWar.Tests
         }
 
         [Fact]
-        public void LosingTheHeadquartersIsADefeatAndClearingTheWavesAVictory()
+        public void AnUndefendedHeadquartersFallsToTheWavesAndClearingTheWavesIsAVictory()
         {
             using (GameDriver driver = new GameDriver())
             {
                 driver.StartSkirmish();
-                Headquarters.Damage(1000000m, 1m);
-                driver.RunUntil(() => driver.State == "ScoreScreen", 10);
+                // Left alone, the waves that reach the headquarters destroy it.
+                driver.RunUntil(() => driver.State == "ScoreScreen", 4000);
                 Assert.False((bool)driver.Field("victory"));
+                Assert.DoesNotContain(Mission.StructureList, s => s.Type.IsHeadquarters);
 
                 // The score screen's OK goes back to the menu over the shell battle and writes the
                 // autosave.

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -25,6 +26,13 @@ namespace NextWar.Tests
                 Assert.Equal(7, Game.Options.SFXVolume);
                 Assert.Equal(5, Game.Options.CameraSensitivity);
                 Assert.Same(Game.GameData.ShellMap, Game.MissionState.Map.Type);
+
+                // The menu's battle: cinematic tech centre and towers beside the path shoot down
+                // the cinematic enemies.
+                string[] cinematic = { "Cine_HumanHeadquarters", "Cine_TechCentre", "Cine_LaserTower", "Cine_AdvancedLaserTower",
+                    "Cine_RailTower", "Cine_PrismTower", "Cine_EMPTower", "Cine_DoomTower" };
+                Assert.Equal(cinematic, Game.MissionState.StructureList.Select(s => s.Type.Name));
+                driver.RunUntil(() => Game.MissionState.UnitsDestroyed > 0, 1200);
             }
         }
     }
