@@ -263,6 +263,7 @@ namespace NextWar
             this.DrawCredits(sidebar.CreditsOffset, 1f, 35);
             this.DrawInterest(sidebar.InterestOffset, 1f, 35);
             this.DrawHQHealth(sidebar.HeadquartersOffset, 1f, 35);
+            this.renderer.DrawBuffered(GameData.DPadRenderableObject, 1f, 0f, sidebar.DPadOffset, 35);
 
             MapType mapType = MissionState.Map.Type;
             if (MissionState.SpawnWave < mapType.SpawnList.Count)

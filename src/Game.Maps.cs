@@ -8,7 +8,8 @@ namespace NextWar
         private partial class Loader
         {
             /// <summary>
-            /// One plain map, a path entering on the left and turning down past the headquarters,
+            /// One plain map, a path entering on the left and turning down past the headquarters
+            /// (its letters give the arrows: B right, F the turn from right to down, C down),
             /// under the shell map's name and each campaign map's name. The shell map uses the
             /// "Cine_" structure and unit types.
             /// </summary>
@@ -72,13 +73,13 @@ namespace NextWar
                     TileRowList = new List<string>
                     {
                         "+ + + + + + + + + + + +",
-                        "# # # # # # # + + + + +",
-                        "+ + + + + + # + + + + +",
-                        "+ X X + + + # + + + + +",
-                        "+ X X + + + # + + + + +",
-                        "+ + + + + + # + + + + +",
-                        "+ + + + + + # + + + + +",
-                        "+ + + + + + # + + + + +",
+                        "B B B B B B F + + + + +",
+                        "+ + + + + + C + + + + +",
+                        "+ X X + + + C + + + + +",
+                        "+ X X + + + C + + + + +",
+                        "+ + + + + + C + + + + +",
+                        "+ + + + + + C + + + + +",
+                        "+ + + + + + C + + + + +",
                     },
                     StartingStructureList = new List<StartingStructure>
                     {

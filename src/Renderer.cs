@@ -46,6 +46,18 @@ namespace NextWar
         private Dictionary<int, BlendState> blendStates = new Dictionary<int, BlendState>();
         private List<DrawItem> items = new List<DrawItem>();
         private MapRenderData map;
+        private RenderTarget2D frame;
+        private Texture2D white;
+
+        // dst - src, for taking light away; and src * dst + dst, for multiplying what is drawn.
+        private static readonly BlendState Subtract = new BlendState
+        {
+            ColorBlendFunction = BlendFunction.ReverseSubtract, ColorSourceBlend = Blend.One, ColorDestinationBlend = Blend.One
+        };
+        private static readonly BlendState ScaleUp = new BlendState
+        {
+            ColorSourceBlend = Blend.DestinationColor, ColorDestinationBlend = Blend.One
+        };
 
         public GameCamera Camera { get; set; }
 
@@ -55,6 +67,8 @@ namespace NextWar
             this.Camera = camera;
             this.spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
             this.mapEffect = new BasicEffect(graphics.GraphicsDevice) { TextureEnabled = true, VertexColorEnabled = true };
+            this.white = new Texture2D(graphics.GraphicsDevice, 1, 1);
+            this.white.SetData(new[] { Color.White });
         }
 
         /// <summary>
@@ -232,11 +246,21 @@ namespace NextWar
         }
 
         /// <summary>
-        /// Draws everything buffered since the last flush and empties the buffers.
+        /// Draws everything buffered since the last flush into the frame, empties the buffers and
+        /// presents the frame on the back buffer.
         /// </summary>
         public void Flush()
         {
             GraphicsDevice device = graphics.GraphicsDevice;
+            PresentationParameters pp = device.PresentationParameters;
+            if (frame == null || frame.Width != pp.BackBufferWidth || frame.Height != pp.BackBufferHeight)
+            {
+                if (frame != null) frame.Dispose();
+                frame = new RenderTarget2D(device, pp.BackBufferWidth, pp.BackBufferHeight, false, pp.BackBufferFormat,
+                    DepthFormat.None, pp.MultiSampleCount, RenderTargetUsage.DiscardContents);
+            }
+            device.SetRenderTarget(frame);
+            device.Clear(Color.Black);
             if (map != null)
             {
                 DrawMap(device);
@@ -266,6 +290,54 @@ namespace NextWar
             }
             if (current != null) spriteBatch.End();
             items.Clear();
+
+            device.SetRenderTarget(null);
+            Present(device);
+        }
+
+        /// <summary>
+        /// Draws the frame on the back buffer as the options (0 to 20, 10 leaves it as it is)
+        /// ask: RenderScale shrinks it about the centre, from the full frame at 20 to 80 % (the
+        /// title-safe area) at 0, inside a black border; Contrast spreads colours away from
+        /// mid-grey above 10 and pulls them toward it below; Brightness adds light above 10 and
+        /// takes it away below. No effect file exists, so the arithmetic is done by blending
+        /// solid quads over the frame.
+        /// </summary>
+        private void Present(GraphicsDevice device)
+        {
+            Options options = Game.Options;
+            float scale = 0.8f + 0.01f * options.RenderScale;
+            Rectangle area = new Rectangle((int)(frame.Width * (1f - scale) / 2f), (int)(frame.Height * (1f - scale) / 2f),
+                (int)(frame.Width * scale), (int)(frame.Height * scale));
+            float contrast = 1f + (options.Contrast - 10) / 40f;
+            float brightness = (options.Brightness - 10) / 40f;
+
+            device.Clear(Color.Black);
+            spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.Opaque);
+            spriteBatch.Draw(frame, area, new Color(new Vector3(Math.Min(contrast, 1f))));
+            spriteBatch.End();
+            if (contrast < 1f)
+            {
+                // c * k + (1 - k) / 2
+                Fill(area, BlendState.Additive, (1f - contrast) / 2f);
+            }
+            else if (contrast > 1f)
+            {
+                // (c - (k - 1) / 2k) * k, the subtraction stopping at black first.
+                Fill(area, Subtract, (contrast - 1f) / (2f * contrast));
+                Fill(area, ScaleUp, contrast - 1f);
+            }
+            if (brightness != 0f)
+            {
+                Fill(area, brightness > 0f ? BlendState.Additive : Subtract, Math.Abs(brightness));
+            }
+        }
+
+        private void Fill(Rectangle area, BlendState blend, float amount)
+        {
+            spriteBatch.Begin(SpriteSortMode.Immediate, blend);
+            spriteBatch.Draw(white, area, new Color(amount, amount, amount, 1f));
+            spriteBatch.End();
         }
 
         private void DrawMap(GraphicsDevice device)
@@ -286,7 +358,11 @@ namespace NextWar
             GameData data = Game.GameData;
             DrawMapPart(device, map.WalkableVertices, map.WalkableIndices, data.MapTileWalkableRenderableObject);
             DrawMapPart(device, map.UnwalkableVertices, map.UnwalkableIndices, data.MapTileUnwalkableRenderableObject);
-            DrawMapPart(device, map.PathVertices, map.PathIndices, data.MapTilePathRenderableObject);
+            // The path part holds the path's arrows, which the left stick shows and hides.
+            if (Game.DrawPathArrows)
+            {
+                DrawMapPart(device, map.PathVertices, map.PathIndices, data.MapTilePathRenderableObject);
+            }
             DrawMapPart(device, map.EdgeVertices, map.EdgeIndices, data.MapTileEdgeRenderableObject);
             DrawMapPart(device, map.DiagonalVertices, map.DiagonalIndices, data.MapTileDiagonalEdgeRenderableObject);
             DrawMapPart(device, map.CornerVertices, map.CornerIndices, data.MapTileCornerEdgeRenderableObject);

@@ -283,7 +283,8 @@ namespace NextWar
         }
 
         /// <summary>
-        /// Units have no build queue, so there is nothing to stop.
+        /// Stop cancels construction (see Structure.Stop), and a unit is never under construction,
+        /// so there is nothing to cancel.
         /// </summary>
         public void Stop()
         {

@@ -87,6 +87,17 @@ namespace NextWar.Tests
             runUiThreadWork.Invoke(null, null);
         }
 
+        /// <summary>
+        /// Draws the game's current state as a frame does and reads back the 320x180 back buffer.
+        /// </summary>
+        public Color[] DrawFrame()
+        {
+            typeof(Game).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Game, new object[] { new GameTime() });
+            Color[] pixels = new Color[320 * 180];
+            Game.GraphicsDevice.GetBackBufferData(pixels);
+            return pixels;
+        }
+
         public void RunUntil(Func<bool> condition, int maxFrames = 20000)
         {
             for (int i = 0; i < maxFrames && !condition(); i++)

@@ -1,6 +1,8 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -68,6 +70,37 @@ namespace NextWar.Tests
                     Assert.Equal(10, saved.MusicVolume);
                 }
                 Assert.Equal(13 / 20f, SoundEffect.MasterVolume, 3);
+            }
+        }
+
+        private static double MeanLight(Color[] frame)
+        {
+            return frame.Average(c => c.R + c.G + c.B);
+        }
+
+        [Fact]
+        public void BrightnessAndRenderScaleChangeThePresentedFrameAtOnce()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.StartToMainMenu();
+                for (int i = 0; i < 3; i++) driver.Press(Keys.Down);
+                driver.Press(Keys.Space, 120);
+                double before = MeanLight(driver.DrawFrame());
+
+                // Brightness 20 lightens every pixel of the frame, which at Render Scale 10
+                // reaches 16 pixels from the sides of the 320 wide back buffer.
+                driver.Press(Keys.Down);
+                for (int i = 0; i < 10; i++) driver.Press(Keys.Right);
+                Color[] lighter = driver.DrawFrame();
+                Assert.True(MeanLight(lighter) > before + 100);
+                Assert.NotEqual(Color.Black, lighter[90 * 320 + 24]);
+
+                // Render Scale 0 shrinks the frame to 80 %, inside a 32 pixel black border.
+                for (int i = 0; i < 4; i++) driver.Press(Keys.Down);
+                for (int i = 0; i < 10; i++) driver.Press(Keys.Left);
+                Color border = driver.DrawFrame()[90 * 320 + 24];
+                Assert.Equal(Color.Black, new Color(border.R, border.G, border.B));
             }
         }
 

@@ -127,6 +127,23 @@ namespace NextWar.Tests
         }
 
         [Fact]
+        public void PathArrowsAreDrawnUntilTheLeftStickHidesThem()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.StartSkirmish();
+                Assert.True(Game.DrawPathArrows);
+                driver.Press(Keys.LeftControl, 1);
+                Assert.False(Game.DrawPathArrows);
+                Color[] hidden = driver.DrawFrame();
+                Assert.Equal(hidden, driver.DrawFrame());
+                // The same state with the lettered path's arrows drawn.
+                Game.DrawPathArrows = true;
+                Assert.NotEqual(hidden, driver.DrawFrame());
+            }
+        }
+
+        [Fact]
         public void ResearchedTowerUpgradeRaisesItsDamage()
         {
             using (GameDriver driver = new GameDriver())
