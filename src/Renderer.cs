@@ -253,11 +253,13 @@ namespace NextWar
         {
             GraphicsDevice device = graphics.GraphicsDevice;
             PresentationParameters pp = device.PresentationParameters;
+            // The frame is drawn without multisampling: software rendering draws a multisampled
+            // target at half the frame rate.
             if (frame == null || frame.Width != pp.BackBufferWidth || frame.Height != pp.BackBufferHeight)
             {
                 if (frame != null) frame.Dispose();
                 frame = new RenderTarget2D(device, pp.BackBufferWidth, pp.BackBufferHeight, false, pp.BackBufferFormat,
-                    DepthFormat.None, pp.MultiSampleCount, RenderTargetUsage.DiscardContents);
+                    DepthFormat.None, 0, RenderTargetUsage.DiscardContents);
             }
             device.SetRenderTarget(frame);
             device.Clear(Color.Black);
