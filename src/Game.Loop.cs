@@ -138,8 +138,7 @@ namespace NextWar
 
         protected override void Draw(GameTime gameTime)
         {
-            this.GraphicsDevice.Clear(Color.Black);
-
+            // Renderer.Flush clears the frame and the back buffer it presents on.
             switch (this.gameState)
             {
                 case GameState.InitialLoad:
