@@ -136,10 +136,28 @@ namespace NextWar
             return ttdat;
         }
 
+        /// <summary>
+        /// Runs d on the main thread: at once when called there, else queued for the next LoadAll,
+        /// with the calling thread waiting for it when block is set.
+        /// </summary>
         public void PerformGenericOperation(GenericOpDelegate d, bool block)
         {
             GenericOperation genericOperation = new GenericOperation(d);
-            genericOperation.Execute();
+            if (Thread.CurrentThread == mainThread)
+            {
+                genericOperation.Execute();
+                return;
+            }
+
+            lock (operations)
+            {
+                operations.Add(genericOperation);
+            }
+
+            if (block)
+            {
+                Block();
+            }
         }
 
         /// <summary>

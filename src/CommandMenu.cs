@@ -332,13 +332,14 @@ namespace NextWar
                             cb.Position = commandButtonOffsetArray[i] + Game.ScreenCentre;
                             cb.Enabled = false;
                             // A multiselect button is enabled if any selected object has the same
-                            // definition in the same slot and can run it. This assumes every
-                            // selected object has a CommandSet with that slot filled.
+                            // definition in the same slot and can run it. Objects without a command
+                            // set or with that slot empty are skipped.
                             if (cbDef.Multiselect)
                             {
                                 foreach (IBuildable s in SelectedObjectList)
                                 {
-                                    if (s.CommandSet.CommandButtonArray[i].Definition == cbDef && cb.CanExecute(s))
+                                    if (s.CommandSet != null && s.CommandSet.CommandButtonArray[i] != null
+                                        && s.CommandSet.CommandButtonArray[i].Definition == cbDef && cb.CanExecute(s))
                                     {
                                         cb.Enabled = true;
                                         break;
@@ -570,8 +571,9 @@ namespace NextWar
             else
             {
                 // Drops dead towers, then picks the costliest one. Ties go to the later entry in
-                // the list.
+                // the list. With none left no object is picked, so no command runs.
                 SelectedObjectList.RemoveAll(s => s.IsDead());
+                selectedObject = null;
 
                 Decimal highestCost = -1;
                 foreach (IBuildable b in SelectedObjectList)
@@ -591,7 +593,8 @@ namespace NextWar
 
         public void Draw()
         {
-            if (Status == CommandMenuStatus.None) { return; }
+            // A closed menu is still drawn while it fades out.
+            if (Status == CommandMenuStatus.None && Alpha <= 0f) { return; }
 
             Color c = new Color(1f, 1f, 1f, Alpha);
             renderer.DrawBuffered(def.BackgroundRenderableObject, 1f, 0f, Game.ScreenCentre, 30, c);

@@ -114,14 +114,15 @@ namespace NextWar
                 int index2 = 0;
                 // Linear search for the segment whose half-open range [index1.Tick, index2.Tick)
                 // contains Time. A zero-length segment from duplicate ticks can never match, so a
-                // matched segment never divides by zero.
+                // matched segment never divides by zero. Before the first tick none matches, the
+                // loop runs out at the last point and Value is left as it is.
                 for (; index1 < controlPoints.Length - 1; ++index1)
                 {
                     index2 = index1 + 1;
                     if (Time >= controlPoints[index1].Tick && Time < controlPoints[index2].Tick)
                         break;
                 }
-                if (index1 != controlPoints.Length && index2 != controlPoints.Length)
+                if (index1 != controlPoints.Length - 1)
                 {
                     // frac lies in [0, 1) within the matched segment. For example, ticks 10 and 30
                     // at Time 15 give 5 / 20 = 0.25.

@@ -325,9 +325,7 @@ namespace NextWar
                                      UnitType type, Vector2 position, float rotation)
         {
             Vector2 pos = position;
-            // Every spawned unit is placed 100 pixels to the right of the requested position. The
-            // damage multiplier is fixed at 1.0.
-            pos.X += 100;
+            // The damage multiplier is fixed at 1.0.
             MissionState.UnitList.Add(new Unit(renderer, soundManager, inputManager, type, pos, rotation, 1.0m));
         }
 

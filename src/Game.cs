@@ -662,7 +662,8 @@ namespace NextWar
                         }
                     }
                 }
-                else if (isBasing)
+
+                if (isBasing)
                 {
                     // Go through each object to see if they are in the selection box
                     if (toggleDeselect)
@@ -986,10 +987,12 @@ namespace NextWar
                         cashMultiplier = new decimal(10, 0, 0, false, 1);
                     }
 
-                    Game.MissionState.CreditsCollected += unit.KillCash * cashMultiplier;
-                    // Kill cash is also paid for units zeroed at the end of their path, because
-                    // the pass above cannot tell them apart from real kills.
-                    Game.MissionState.HumanPlayer.Credits += unit.KillCash * cashMultiplier;
+                    // A unit zeroed at the end of its path was not killed, so it pays no kill cash.
+                    if (unit.CurrentPathPoint < unit.Path.Count)
+                    {
+                        Game.MissionState.CreditsCollected += unit.KillCash * cashMultiplier;
+                        Game.MissionState.HumanPlayer.Credits += unit.KillCash * cashMultiplier;
+                    }
 
                     if (unit.Type.DeathFXList != null)
                     {
@@ -1121,8 +1124,8 @@ namespace NextWar
 
                         // At the start of each wave pay interest on the player's credits.
                         decimal currentCredits = Game.MissionState.HumanPlayer.Credits;
-                        // Interest is stored as tenths of a percent. An Interest of 50 multiplies
-                        // credits by 1.05 once per wave start.
+                        // Interest is a whole percent. An Interest of 3 multiplies credits by 1.03
+                        // once per wave start.
                         Game.MissionState.HumanPlayer.Credits =
                             (Game.MissionState.HumanPlayer.Credits * (1.0m + ((decimal)Game.MissionState.HumanPlayer.Interest / new decimal(1000, 0, 0, false, 1))));
 

@@ -193,6 +193,7 @@ namespace NextWar
 		public GameCamera()
 		{
 			Zoom = 1.0f;
+			prevZoom = Zoom;
 		}
 
 		/// <summary>

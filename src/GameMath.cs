@@ -407,10 +407,13 @@ namespace NextWar
             float numera = (l2p2.X - l2p1.X) * (l1p1.Y - l2p1.Y) - (l2p2.Y - l2p1.Y) * (l1p1.X - l2p1.X);
             float numerb = (l1p2.X - l1p1.X) * (l1p1.Y - l2p1.Y) - (l1p2.Y - l1p1.Y) * (l1p1.X - l2p1.X);
 
-            // Are the lines parallel?
+            // Are the lines parallel? Parallel segments meet only when they lie on one line and
+            // their extents overlap.
             if (denom == 0.0f)
             {
-                return (numera == 0 && numerb == 0) && false;
+                return (numera == 0 && numerb == 0)
+                    && Math.Max(Math.Min(l1p1.X, l1p2.X), Math.Min(l2p1.X, l2p2.X)) <= Math.Min(Math.Max(l1p1.X, l1p2.X), Math.Max(l2p1.X, l2p2.X))
+                    && Math.Max(Math.Min(l1p1.Y, l1p2.Y), Math.Min(l2p1.Y, l2p2.Y)) <= Math.Min(Math.Max(l1p1.Y, l1p2.Y), Math.Max(l2p1.Y, l2p2.Y));
             }
 
             float mua = numera / denom;

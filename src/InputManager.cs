@@ -81,9 +81,9 @@ namespace NextWar
 
             if (Guide.IsVisible)
             {
-                // While the Guide is open an empty state is used, so held buttons read as released
-                // and the game sees no input.
-                this.state = new GamePadState();
+                // While the Guide is open an empty state is used for both frames, so the game sees
+                // no input and a button held as it opens does not read as pressed.
+                this.prevState = this.state = new GamePadState();
             }
             else
             {

@@ -73,7 +73,7 @@ namespace NextWar
 
             this.exitConfirmDialog = new ConfirmDialog(
                     renderer, soundManager, inputManager,
-                    confirmDialogDefinition );
+                    exitConfirmDialogDefinition );
 
             this.howToPlayScreen = new HowToPlayScreen(renderer, soundManager, inputManager );
 

@@ -200,7 +200,7 @@ namespace NextWar
                     if (HasFlag(bottomLeftType, EdgeTypes.Vertical))
                         AddVertices(tilePos + offBL, -90, edgeVertices, edgeIndices);
                     if (HasFlag(bottomLeftType, EdgeTypes.Diagonal))
-                        AddVertices(tilePos + offBL, 90, diagonalVertices, diagonalIndices);
+                        AddVertices(tilePos + offBL, -90, diagonalVertices, diagonalIndices);
                     if (HasFlag(bottomLeftType, EdgeTypes.CornerTop))
                         AddVertices(tilePos + offBL, 0, cornerVertices, cornerIndices);
                     if (HasFlag(bottomLeftType, EdgeTypes.CornerBottom))
@@ -298,25 +298,31 @@ namespace NextWar
 
             //"Load" render buffer
             renderData = new Renderer.MapRenderData();
-            // Edge, diagonal, corner and walkable buffers are always created, even when their
-            // lists are empty.
+            // Edge and walkable buffers are always created. Diagonal and corner buffers, like
+            // unwalkable and path ones below, only when there is geometry.
             renderData.EdgeVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), edgeVertices.Count,
                 BufferUsage.WriteOnly);
             renderData.EdgeVertices.SetData(edgeVertices.ToArray());
             renderData.EdgeIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, edgeIndices.Count, BufferUsage.WriteOnly);
             renderData.EdgeIndices.SetData(edgeIndices.ToArray());
 
-            renderData.DiagonalVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), diagonalVertices.Count,
-                BufferUsage.WriteOnly);
-            renderData.DiagonalVertices.SetData(diagonalVertices.ToArray());
-            renderData.DiagonalIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, diagonalIndices.Count, BufferUsage.WriteOnly);
-            renderData.DiagonalIndices.SetData(diagonalIndices.ToArray());
+            if (diagonalVertices.Count > 0)
+            {
+                renderData.DiagonalVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), diagonalVertices.Count,
+                    BufferUsage.WriteOnly);
+                renderData.DiagonalVertices.SetData(diagonalVertices.ToArray());
+                renderData.DiagonalIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, diagonalIndices.Count, BufferUsage.WriteOnly);
+                renderData.DiagonalIndices.SetData(diagonalIndices.ToArray());
+            }
 
-            renderData.CornerVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), cornerVertices.Count,
-                BufferUsage.WriteOnly);
-            renderData.CornerVertices.SetData(cornerVertices.ToArray());
-            renderData.CornerIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, cornerIndices.Count, BufferUsage.WriteOnly);
-            renderData.CornerIndices.SetData(cornerIndices.ToArray());
+            if (cornerVertices.Count > 0)
+            {
+                renderData.CornerVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), cornerVertices.Count,
+                    BufferUsage.WriteOnly);
+                renderData.CornerVertices.SetData(cornerVertices.ToArray());
+                renderData.CornerIndices = new IndexBuffer(device, IndexElementSize.ThirtyTwoBits, cornerIndices.Count, BufferUsage.WriteOnly);
+                renderData.CornerIndices.SetData(cornerIndices.ToArray());
+            }
 
             renderData.WalkableVertices = new VertexBuffer(device, typeof(VertexPositionColorTexture), walkableVertices.Count,
                 BufferUsage.WriteOnly);

@@ -501,7 +501,7 @@ namespace NextWar
 
                     if (tile2.HasValue && HasFlag(tile2.Value.TopRightEdge, EdgeTypes.Diagonal))
                     {
-                        mapTileArray[x, y].TopLeftEdge = RemoveFlag(tile.TopLeftEdge, EdgeTypes.Vertical);
+                        mapTileArray[x, y].TopLeftEdge = RemoveFlag(mapTileArray[x, y].TopLeftEdge, EdgeTypes.Vertical);
                         mapTileArray[x, y].TopLeftEdge |= EdgeTypes.CornerBottom;
                     }
 
@@ -514,7 +514,7 @@ namespace NextWar
 
                     if (tile3.HasValue && HasFlag(tile3.Value.TopLeftEdge, EdgeTypes.Diagonal))
                     {
-                        mapTileArray[x, y].TopRightEdge = RemoveFlag(tile.TopRightEdge, EdgeTypes.Vertical);
+                        mapTileArray[x, y].TopRightEdge = RemoveFlag(mapTileArray[x, y].TopRightEdge, EdgeTypes.Vertical);
                         mapTileArray[x, y].TopRightEdge |= EdgeTypes.CornerBottom;
                     }
 
@@ -527,7 +527,7 @@ namespace NextWar
 
                     if (tile2.HasValue && HasFlag(tile2.Value.BottomRightEdge, EdgeTypes.Diagonal))
                     {
-                        mapTileArray[x, y].BottomLeftEdge = RemoveFlag(tile.BottomLeftEdge, EdgeTypes.Vertical);
+                        mapTileArray[x, y].BottomLeftEdge = RemoveFlag(mapTileArray[x, y].BottomLeftEdge, EdgeTypes.Vertical);
                         mapTileArray[x, y].BottomLeftEdge |= EdgeTypes.CornerTop;
                     }
 
@@ -540,7 +540,7 @@ namespace NextWar
 
                     if (tile3.HasValue && HasFlag(tile3.Value.BottomLeftEdge, EdgeTypes.Diagonal))
                     {
-                        mapTileArray[x, y].BottomRightEdge = RemoveFlag(tile.BottomRightEdge, EdgeTypes.Vertical);
+                        mapTileArray[x, y].BottomRightEdge = RemoveFlag(mapTileArray[x, y].BottomRightEdge, EdgeTypes.Vertical);
                         mapTileArray[x, y].BottomRightEdge |= EdgeTypes.CornerTop;
                     }
 

@@ -240,7 +240,7 @@ namespace NextWar
 			}
 			else
 			{
-				// Prevent closing during animation
+				// Back is offered only after the opening animation is done.
 				if (contentsAlpha.Finished && backgroundSize.Finished)
 				{
 					backInstruction.Enabled = true;

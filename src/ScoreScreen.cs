@@ -349,7 +349,7 @@ namespace NextWar
                     }
                     break;
                 case 25:
-                    if (Game.TickCount - timer7 > ScoreCountUpTime + GameMath.ToTicks(0.3f))
+                    if (Game.TickCount - timer7 > GameMath.ToTicks(ScoreCountUpTime + 0.3f))
                     {
                         bonusTimer = Game.TickCount;
                         bonusIndex = 0;

@@ -363,8 +363,8 @@ namespace NextWar
             {
                 for (int i = 0; i < this.musicPathList.Count - 1; ++i)
                 {
-                    // Select a random part of the whole range to swap with
-                    int swapIndex = Rand.Get(i + 1, this.musicPathList.Count);
+                    // Swap with a random slot from this one to the end, this one included
+                    int swapIndex = Rand.Get(i, this.musicPathList.Count);
                     string temp = this.musicPathList[i];
                     this.musicPathList[i] = this.musicPathList[swapIndex];
                     this.musicPathList[swapIndex] = temp;

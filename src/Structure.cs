@@ -400,7 +400,8 @@ namespace NextWar
 
                     decimal healthGain = thisTickMax * creditDrawRateModifier * this.type.MaxHealth;
                     this.Health = this.Health + healthGain;
-                    this.healthBuilt = this.healthBuilt + healthGain;
+                    // Capped like Health, so a faster build in a campaign still finishes at full health.
+                    this.healthBuilt = Math.Min(this.healthBuilt + healthGain, this.type.MaxHealth);
                 }
 
                 return;
@@ -614,8 +615,8 @@ namespace NextWar
                                 {
                                     int bounceCount = 0;
 
-                                    decimal primaryDamage = this.Type.Weapon.PrimaryDamage;
-                                    decimal secondaryDamage = this.Type.Weapon.SecondaryDamage;
+                                    decimal primaryDamage = this.Type.Weapon.PrimaryDamage * damageMod;
+                                    decimal secondaryDamage = this.Type.Weapon.SecondaryDamage * damageMod;
 
                                     // Find first structure in range and fire at it
                                     Structure currentStructure = this;
@@ -671,8 +672,9 @@ namespace NextWar
                                     }
 
                                     this.CreateLaser(fireStart, this.target.Position, true, bounceCount);
-                                    // A multiplier of 1.0 is passed because upgrade multipliers
-                                    // are already built into the chained damage.
+                                    // A multiplier of 1.0 is passed because upgrade multipliers,
+                                    // the firing tower's included, are already built into the
+                                    // chained damage.
                                     Game.DoDamageToUnits(this.target, this.Type.Weapon, primaryDamage, secondaryDamage, this.target.Position, new decimal(10, 0, 0, false, 1));
                                 }
                             }

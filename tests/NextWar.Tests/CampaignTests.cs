@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework.Input;
@@ -72,6 +73,9 @@ namespace NextWar.Tests
             {
                 CampaignState saved = new CampaignState { CurrentSector = 2 };
                 saved.StarSystemState[(int)StarSystem.Capella].IsFriendly = true;
+                // Vega and Sol shorten every build in the campaign's missions.
+                saved.StarSystemState[(int)StarSystem.Vega].IsFriendly = true;
+                saved.StarSystemState[(int)StarSystem.Sol].IsFriendly = true;
                 Directory.CreateDirectory(driver.ContainerFolder);
                 using (FileStream file = File.Create(Path.Combine(driver.ContainerFolder, "save4.sav")))
                 {
@@ -90,6 +94,16 @@ namespace NextWar.Tests
                 Assert.Equal(2, Game.CampaignState.CurrentSector);
                 Assert.True(Game.CampaignState.StarSystemState[(int)StarSystem.Capella].IsFriendly);
                 Assert.Equal(TimeSpan.FromMinutes(5), Game.PlayTime);
+
+                // A tower built faster still finishes at full health.
+                GalaxyMapOf(menu).SelectedSystem = StarSystem.Arcturus;
+                driver.Press(Keys.Enter);
+                driver.RunUntil(() => driver.State == "InGame");
+                driver.Hold(10, Keys.Left);
+                SkirmishTests.BuildLaserTower(driver);
+                Structure tower = Game.MissionState.StructureList.Single(s => s.Type.Name == "LaserTower");
+                driver.RunUntil(() => !tower.IsConstructing, 1000);
+                Assert.Equal(tower.Type.MaxHealth, tower.Health);
             }
         }
     }

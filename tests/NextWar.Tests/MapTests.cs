@@ -59,5 +59,16 @@ namespace NextWar.Tests
             Assert.Throws<InvalidOperationException>(() => new MapType(Definition("# # #", "+ ? +")));
             Assert.Throws<InvalidOperationException>(() => new MapType(Definition("# # #", "+  X+")));
         }
+
+        [Fact]
+        public void AMapWithNoCornerEdgesBuildsItsGeometry()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.RunUntil(() => driver.State == "StartScreen");
+                Map map = new Map((Renderer)driver.Field("renderer"), new MapType(Definition("+ + +", "+ + +")), driver.Game.GraphicsDevice);
+                Assert.NotNull(map.Type);
+            }
+        }
     }
 }

@@ -22,6 +22,11 @@ namespace NextWar.Tests
             Assert.Equal(3, hold.Value);
             hold.Update();
             Assert.Equal(9, hold.Value);
+
+            // Before the first control point's tick the value is left alone.
+            AnimationFloat late = new AnimationFloat(new ControlPoint<float>(10f, 5), new ControlPoint<float>(20f, 15));
+            late.Update();
+            Assert.Equal(0f, late.Value);
         }
 
         [Fact]
@@ -45,6 +50,9 @@ namespace NextWar.Tests
             // A selection box dragged up and left still holds what lies inside it.
             Assert.True(GameMath.InSelectionBox(new Vector2(100f, 100f), new Vector2(300f, 300f), new Vector2(200f, 200f), 10f));
             Assert.False(GameMath.InSelectionBox(new Vector2(100f, 100f), new Vector2(150f, 150f), new Vector2(200f, 200f), 10f));
+            // Segments on one line meet only where they overlap.
+            Assert.True(GameMath.LineIntersect(new Vector2(0f, 0f), new Vector2(10f, 10f), new Vector2(15f, 15f), new Vector2(5f, 5f)));
+            Assert.False(GameMath.LineIntersect(new Vector2(0f, 0f), new Vector2(10f, 10f), new Vector2(20f, 20f), new Vector2(30f, 30f)));
         }
     }
 }

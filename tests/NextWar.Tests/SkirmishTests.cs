@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
@@ -16,7 +17,7 @@ namespace NextWar.Tests
         /// <summary>
         /// Y on the tile under the cursor, then A with the stick towards the ring's laser tower.
         /// </summary>
-        private static void BuildLaserTower(GameDriver driver)
+        internal static void BuildLaserTower(GameDriver driver)
         {
             driver.Press(Keys.Y, 10);
             driver.Hold(Keys.Down, true);
@@ -101,8 +102,14 @@ namespace NextWar.Tests
             using (GameDriver driver = new GameDriver())
             {
                 driver.StartSkirmish();
-                // Left alone, the waves that reach the headquarters destroy it.
-                driver.RunUntil(() => driver.State == "ScoreScreen", 4000);
+                // Left alone, the waves that reach the headquarters destroy it. Units that get
+                // through pay no kill cash: credits grow only by each wave's interest.
+                decimal credits = Mission.HumanPlayer.Credits;
+                driver.RunUntil(() =>
+                {
+                    if (Mission.HumanPlayer.Credits != credits) Assert.Equal(credits * 1.03m, credits = Mission.HumanPlayer.Credits);
+                    return driver.State == "ScoreScreen";
+                }, 4000);
                 Assert.False((bool)driver.Field("victory"));
                 Assert.DoesNotContain(Mission.StructureList, s => s.Type.IsHeadquarters);
 
@@ -140,6 +147,78 @@ namespace NextWar.Tests
                 // The same state with the lettered path's arrows drawn.
                 Game.DrawPathArrows = true;
                 Assert.NotEqual(hidden, driver.DrawFrame());
+            }
+        }
+
+        /// <summary>
+        /// A finished structure of the tile ring's slot, placed on the tile under the cursor.
+        /// </summary>
+        private static Structure Place(GameDriver driver, int slot, Vector2 offset)
+        {
+            StructureType type = Game.GameData.TileCommandSet.CommandButtonArray[slot].Definition.Structure;
+            Structure structure = new Structure((Renderer)driver.Field("renderer"), (SoundManager)driver.Field("soundManager"),
+                (InputManager)driver.Field("inputManager"), type, new Vector2(224f, 224f) + offset, 0f);
+            structure.IsConstructing = false;
+            Mission.StructureList.Add(structure);
+            return structure;
+        }
+
+        [Fact]
+        public void UpgradedPrismTowerHitsHarderAndUnitsSpawnWhereAsked()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.StartSkirmish();
+                Structure prism = Place(driver, 2, Vector2.Zero);
+                prism.UpgradeList.Add(prism.Type.Weapon.CumulativeWeaponUpgrade.Upgrade0);
+
+                UnitType type = Mission.Map.Type.SpawnList[0].UnitType;
+                type.MaxHealth = 100000m;
+                type.Shield = null;
+                Vector2 at = prism.Position + new Vector2(100f, 0f);
+                Game.SpawnUnit((Renderer)driver.Field("renderer"), (SoundManager)driver.Field("soundManager"), (InputManager)driver.Field("inputManager"), type, at, 0f);
+                Unit unit = Mission.UnitList.Single();
+                Assert.Equal(at, unit.Position);
+                unit.Path = new List<Vector2> { at + new Vector2(0f, 1000f) };
+
+                driver.RunUntil(() => unit.Health < type.MaxHealth, 300);
+                Assert.Equal(prism.Type.Weapon.PrimaryDamage * 1.5m, type.MaxHealth - unit.Health);
+            }
+        }
+
+        [Fact]
+        public void CommandMenuSkipsEmptySlotsAndActsOnlyOnLiveSelections()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                driver.StartSkirmish();
+                List<IBuildable> selected = (List<IBuildable>)driver.Field("currentlySelected");
+                CommandMenu menu = (CommandMenu)driver.Field("commandMenu");
+
+                // A finished laser tower beside one still building, whose command set has empty
+                // slots where the finished one has its upgrades.
+                Structure building = Place(driver, 0, new Vector2(64f, 0f));
+                building.IsConstructing = true;
+                Mission.HumanPlayer.Credits = 0m;
+                selected.Add(building);
+                selected.Add(Place(driver, 0, Vector2.Zero));
+                driver.Press(Keys.X, 10);
+                Assert.Equal(CommandMenuStatus.SelectObject, menu.Status);
+                driver.Press(Keys.Escape);
+
+                // A tech centre destroyed while its menu is open researches nothing.
+                Mission.HumanPlayer.Credits = 5000m;
+                selected.Clear();
+                Structure techCentre = Place(driver, 5, new Vector2(0f, 128f));
+                selected.Add(techCentre);
+                driver.Press(Keys.X, 10);
+                techCentre.Health = 0m;
+                driver.Hold(Keys.Down, true);
+                driver.Hold(Keys.Left, true);
+                driver.Press(Keys.Space, 2);
+                driver.Hold(Keys.Down, false);
+                driver.Hold(Keys.Left, false);
+                Assert.Empty(techCentre.UpgradeBuildQueue);
             }
         }
 
