@@ -965,10 +965,8 @@ namespace NextWar
                     }
 
                     // A unit that reaches the end is zeroed so the dead-unit pass below removes
-                    // it. The decrement that follows cancels the increment that pass will make, so
-                    // the unit is not counted as destroyed.
+                    // it.
                     unit.Health = new decimal(0, 0, 0, false, 1);
-                    Game.MissionState.UnitsDestroyed--;
                 }
             }
 
@@ -976,8 +974,6 @@ namespace NextWar
             {
                 if (unit.IsDead())
                 {
-                    Game.MissionState.UnitsDestroyed++;
-
                     decimal cashMultiplier = Game.MissionState.Map.Type.CashMultiplier;
 
                     // A map CashMultiplier of zero is read as 1.0, so kill rewards are never wiped
@@ -987,9 +983,11 @@ namespace NextWar
                         cashMultiplier = new decimal(10, 0, 0, false, 1);
                     }
 
-                    // A unit zeroed at the end of its path was not killed, so it pays no kill cash.
+                    // A unit zeroed at the end of its path was not killed: it is neither counted as
+                    // destroyed nor pays kill cash.
                     if (unit.CurrentPathPoint < unit.Path.Count)
                     {
+                        Game.MissionState.UnitsDestroyed++;
                         Game.MissionState.CreditsCollected += unit.KillCash * cashMultiplier;
                         Game.MissionState.HumanPlayer.Credits += unit.KillCash * cashMultiplier;
                     }
