@@ -91,25 +91,37 @@ namespace NextWar
         {
             LoadContentOperation<T> loadContentOperation = new LoadContentOperation<T>(contentManager, assetName);
 
+            // Blocking returns only after LoadAll has executed the queued operation, so
+            // LoadedContent is filled when it is read below.
+            Perform(loadContentOperation, true);
+
+            return loadContentOperation.LoadedContent;
+        }
+
+        /// <summary>
+        /// Runs the operation on the main thread: at once when called there, else queued for the
+        /// next LoadAll, with the calling thread waiting for it when block is set.
+        /// </summary>
+        private void Perform(Operation operation, bool block)
+        {
             //since the main thread is always guaranteed to succeed to obtain the lock
-            //we load the content directly
+            //we execute the operation directly
             if (Thread.CurrentThread == mainThread)
             {
-                loadContentOperation.Execute();
+                operation.Execute();
             }
             else
             {
                 lock (operations)
                 {
-                    operations.Add(loadContentOperation);
+                    operations.Add(operation);
                 }
 
-                // Returns only after LoadAll has executed the queued operation, so LoadedContent
-                // is filled when it is read below.
-                Block();
+                if (block)
+                {
+                    Block();
+                }
             }
-
-            return loadContentOperation.LoadedContent;
         }
 
         /// <summary>
@@ -136,28 +148,10 @@ namespace NextWar
             return ttdat;
         }
 
-        /// <summary>
-        /// Runs d on the main thread: at once when called there, else queued for the next LoadAll,
-        /// with the calling thread waiting for it when block is set.
-        /// </summary>
         public void PerformGenericOperation(GenericOpDelegate d, bool block)
         {
             GenericOperation genericOperation = new GenericOperation(d);
-            if (Thread.CurrentThread == mainThread)
-            {
-                genericOperation.Execute();
-                return;
-            }
-
-            lock (operations)
-            {
-                operations.Add(genericOperation);
-            }
-
-            if (block)
-            {
-                Block();
-            }
+            Perform(genericOperation, block);
         }
 
         /// <summary>
