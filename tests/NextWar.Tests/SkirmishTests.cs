@@ -20,12 +20,20 @@ namespace NextWar.Tests
         internal static void BuildLaserTower(GameDriver driver)
         {
             driver.Press(Keys.Y, 10);
+            PressTowardsFirstSlot(driver);
+            driver.Frames(10);
+        }
+
+        /// <summary>
+        /// A with the stick held down and left, towards the open ring's first slot.
+        /// </summary>
+        private static void PressTowardsFirstSlot(GameDriver driver)
+        {
             driver.Hold(Keys.Down, true);
             driver.Hold(Keys.Left, true);
             driver.Press(Keys.Space, 2);
             driver.Hold(Keys.Down, false);
             driver.Hold(Keys.Left, false);
-            driver.Frames(10);
         }
 
         [Fact]
@@ -213,11 +221,7 @@ namespace NextWar.Tests
                 selected.Add(techCentre);
                 driver.Press(Keys.X, 10);
                 techCentre.Health = 0m;
-                driver.Hold(Keys.Down, true);
-                driver.Hold(Keys.Left, true);
-                driver.Press(Keys.Space, 2);
-                driver.Hold(Keys.Down, false);
-                driver.Hold(Keys.Left, false);
+                PressTowardsFirstSlot(driver);
                 Assert.Empty(techCentre.UpgradeBuildQueue);
             }
         }
