@@ -27,7 +27,7 @@ namespace NextWar
                 structureType.ShieldUpgrade = new ShieldUpgrade
                 {
                     UpgradeName = "HeadquartersShield",
-                    MaxHealth = new decimal(MapZOffset),
+                    MaxHealth = 500m,
                     RechargeRate = 0.1m,
                     DamageWaitTime = 5f,
                     RadiusMult = 2f,
@@ -43,13 +43,7 @@ namespace NextWar
                 structureType.MaxHealth = 2000m;
                 structureType.DefaultRenderableObjectName = "HumanHeadquarters";
                 structureType.IconRenderableObjectName = "BuildHQCommandButton";
-                // default(Vector2) starts at (0, 0), and then both components are set. Vector2 is
-                // a struct, so each structure receives its own copy of the size, and later edits
-                // to this local do not affect it.
-                Vector2 vector = default(Vector2);
-                vector.X = 256f;
-                vector.Y = 256f;
-                structureType.Size = vector;
+                structureType.Size = new Vector2(256f, 256f);
                 structureType.HealthUpgrade = new HealthUpgrade
                 {
                     UpgradeName = "ReinforcedConcrete",
@@ -83,10 +77,7 @@ namespace NextWar
                 structureType2.MaxHealth = 1000m;
                 structureType2.DefaultRenderableObjectName = "TechCentre";
                 structureType2.IconRenderableObjectName = "BuildTechCentreCommandButton";
-                Vector2 vector2 = default(Vector2);
-                vector2.X = 192f;
-                vector2.Y = 192f;
-                structureType2.Size = vector2;
+                structureType2.Size = new Vector2(192f, 192f);
                 structureType2.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -112,10 +103,7 @@ namespace NextWar
                 // applies PrimaryDamage over an area.
                 weaponType.PrimaryDamageRadius = 0f;
                 weaponType.FireDelay = 1f;
-                Vector2 vector3 = default(Vector2);
-                vector3.X = 0f;
-                vector3.Y = 0f;
-                weaponType.FireOffset = vector3;
+                weaponType.FireOffset = new Vector2(0f, 0f);
                 weaponType.IsLaser = true;
                 weaponType.LaserColour = new Color(1f, 0.2f, 0.1f, 1f);
                 // Apart from alpha, the final colour matches LaserColour, so the beam keeps its
@@ -127,25 +115,15 @@ namespace NextWar
                 weaponType.LaserRenderableObjectName = "Laser";
                 weaponType.LaserThickness = 7f;
                 FXList fXList = new FXList();
-                List<string> list = new List<string>();
-                list.Add("LaserTowerFire");
-                fXList.SoundNameList = list;
-                List<string> list2 = new List<string>();
-                list2.Add("RedSparks");
-                fXList.ParticleEmitterNameList = list2;
+                fXList.SoundNameList = new List<string> { "LaserTowerFire" };
+                fXList.ParticleEmitterNameList = new List<string> { "RedSparks" };
                 weaponType.FireFXList = fXList;
                 // The detonate list reuses the fire sound and adds two particle emitters beyond
                 // the one used at fire time. Each FXList gets its own List instances, so editing
                 // one list never alters another.
                 FXList fXList2 = new FXList();
-                List<string> list3 = new List<string>();
-                list3.Add("LaserTowerFire");
-                fXList2.SoundNameList = list3;
-                List<string> list4 = new List<string>();
-                list4.Add("RedSparks");
-                list4.Add("RedLaserFlare");
-                list4.Add("RedLaserDistort");
-                fXList2.ParticleEmitterNameList = list4;
+                fXList2.SoundNameList = new List<string> { "LaserTowerFire" };
+                fXList2.ParticleEmitterNameList = new List<string> { "RedSparks", "RedLaserFlare", "RedLaserDistort" };
                 weaponType.DetonateFXList = fXList2;
                 // ShieldBypassFrac is 0.25. As a worked example, 50 damage against a shield gives
                 // 12.5 as a quarter share, if the fraction is applied to damage dealt. This
@@ -176,23 +154,17 @@ namespace NextWar
                 cumulativeWeaponUpgrade.DamageMultiplier = 1.5m;
                 cumulativeWeaponUpgrade.RangeMultiplier = 1.05f;
                 cumulativeWeaponUpgrade.DisplayColour = new Color(1f, 0f, 0f, 1f);
-                Vector2 vector4 = default(Vector2);
-                vector4.X = -20f;
-                vector4.Y = -20f;
                 // This offset positions the upgrade display relative to the structure. The rail
                 // tower uses +20 on X and the doom tower uses -50 on both axes, to suit its 128
                 // size.
-                cumulativeWeaponUpgrade.Offset = vector4;
+                cumulativeWeaponUpgrade.Offset = new Vector2(-20f, -20f);
                 weaponType.CumulativeWeaponUpgrade = cumulativeWeaponUpgrade;
                 structureType3.Weapon = weaponType;
                 structureType3.CommandSetName = "LaserTowerCommandSet";
                 structureType3.MaxHealth = 1000m;
                 structureType3.DefaultRenderableObjectName = "LaserTower";
                 structureType3.IconRenderableObjectName = "BuildLaserTowerCommandButton";
-                Vector2 vector5 = default(Vector2);
-                vector5.X = 64f;
-                vector5.Y = 64f;
-                structureType3.Size = vector5;
+                structureType3.Size = new Vector2(64f, 64f);
                 // This uses additive blending with a half cycle and Sweep, pausing 2 seconds
                 // between blends. The headquarters, tech centre, EMP tower and doom tower use
                 // multiplicative blending with a full cycle instead.
@@ -210,10 +182,7 @@ namespace NextWar
                 };
                 structureType3.Name = "LaserTower";
                 structureType3.BuildTime = 2.5f;
-                // The cost comes from the GameWorldUIZOffset field converted to decimal, so any
-                // change to that field also changes what this tower costs. The cinematic copy
-                // reads the same field.
-                structureType3.Cost = new decimal(GameWorldUIZOffset);
+                structureType3.Cost = 100m;
                 array[2] = structureType3;
 
                 StructureType structureType4 = new StructureType();
@@ -221,16 +190,10 @@ namespace NextWar
                 structureType4.BuildRadius = 1000f;
                 WeaponType weaponType2 = new WeaponType();
                 weaponType2.Range = 300f;
-                // PrimaryDamage is read from ParticleZOffset rather than written as a literal, so
-                // this weapon's damage follows that field. The same field also prices the EMP
-                // towers.
-                weaponType2.PrimaryDamage = new decimal(ParticleZOffset);
+                weaponType2.PrimaryDamage = 300m;
                 weaponType2.PrimaryDamageRadius = 0f;
                 weaponType2.FireDelay = 2f;
-                Vector2 vector6 = default(Vector2);
-                vector6.X = 0f;
-                vector6.Y = 0f;
-                weaponType2.FireOffset = vector6;
+                weaponType2.FireOffset = new Vector2(0f, 0f);
                 weaponType2.IsLaser = true;
                 weaponType2.LaserColour = new Color(1f, 0.4f, 0.2f, 1f);
                 weaponType2.LaserFinalColour = new Color(1f, 0.4f, 0.2f, 0f);
@@ -239,23 +202,12 @@ namespace NextWar
                 weaponType2.LaserRenderableObjectName = "Laser";
                 weaponType2.LaserThickness = 10f;
                 FXList fXList3 = new FXList();
-                List<string> list5 = new List<string>();
-                list5.Add("AdvLaserTowerFire");
-                fXList3.SoundNameList = list5;
-                List<string> list6 = new List<string>();
-                list6.Add("RedSparks");
-                fXList3.ParticleEmitterNameList = list6;
+                fXList3.SoundNameList = new List<string> { "AdvLaserTowerFire" };
+                fXList3.ParticleEmitterNameList = new List<string> { "RedSparks" };
                 weaponType2.FireFXList = fXList3;
                 FXList fXList4 = new FXList();
-                List<string> list7 = new List<string>();
-                list7.Add("AdvLaserTowerFire");
-                fXList4.SoundNameList = list7;
-                List<string> list8 = new List<string>();
-                list8.Add("AdvRedLaserDistort");
-                list8.Add("AdvRedLaserFlare");
-                list8.Add("RedSparks");
-                list8.Add("RedLaserDebris");
-                fXList4.ParticleEmitterNameList = list8;
+                fXList4.SoundNameList = new List<string> { "AdvLaserTowerFire" };
+                fXList4.ParticleEmitterNameList = new List<string> { "AdvRedLaserDistort", "AdvRedLaserFlare", "RedSparks", "RedLaserDebris" };
                 weaponType2.DetonateFXList = fXList4;
                 weaponType2.ShieldBypassUpgrade = new ShieldBypassUpgrade
                 {
@@ -278,10 +230,7 @@ namespace NextWar
                 cumulativeWeaponUpgrade2.DamageMultiplier = 1.5m;
                 cumulativeWeaponUpgrade2.RangeMultiplier = 1.05f;
                 cumulativeWeaponUpgrade2.DisplayColour = new Color(1f, 0.1f, 0.1f, 1f);
-                Vector2 vector7 = default(Vector2);
-                vector7.X = -20f;
-                vector7.Y = -20f;
-                cumulativeWeaponUpgrade2.Offset = vector7;
+                cumulativeWeaponUpgrade2.Offset = new Vector2(-20f, -20f);
                 weaponType2.CumulativeWeaponUpgrade = cumulativeWeaponUpgrade2;
                 structureType4.Weapon = weaponType2;
                 // The advanced laser tower names AdvancedLasers as its RequiredUpgradeName, which
@@ -291,10 +240,7 @@ namespace NextWar
                 structureType4.MaxHealth = 1000m;
                 structureType4.DefaultRenderableObjectName = "AdvancedLaserTower";
                 structureType4.IconRenderableObjectName = "BuildAdvancedLaserTowerCommandButton";
-                Vector2 vector8 = default(Vector2);
-                vector8.X = 64f;
-                vector8.Y = 64f;
-                structureType4.Size = vector8;
+                structureType4.Size = new Vector2(64f, 64f);
                 structureType4.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -309,10 +255,7 @@ namespace NextWar
                 };
                 structureType4.Name = "AdvancedLaserTower";
                 structureType4.BuildTime = 5f;
-                // The cost comes from the MapZOffset field. That field also sets the headquarters
-                // shield's MaxHealth and the cinematic doom tower's SecondaryDamage, so changing
-                // it moves all three values at once.
-                structureType4.Cost = new decimal(MapZOffset);
+                structureType4.Cost = 500m;
                 array[3] = structureType4;
 
                 StructureType structureType5 = new StructureType();
@@ -325,33 +268,23 @@ namespace NextWar
                 // raises this radius to 100.
                 weaponType3.PrimaryDamageRadius = 75f;
                 weaponType3.FireDelay = 0.75f;
-                Vector2 vector9 = default(Vector2);
-                vector9.X = 0f;
-                vector9.Y = 0f;
-                weaponType3.FireOffset = vector9;
+                weaponType3.FireOffset = new Vector2(0f, 0f);
                 // This weapon is not a laser, so the laser colour below is set to fully
                 // transparent black. The tower also leaves the laser lifetime, thickness and
                 // renderable unset, and fires a Projectile instead.
                 weaponType3.IsLaser = false;
                 weaponType3.LaserColour = new Color(0f, 0f, 0f, 0f);
                 FXList fXList5 = new FXList();
-                List<string> list9 = new List<string>();
-                list9.Add("RailTowerFire");
-                fXList5.SoundNameList = list9;
-                List<string> list10 = new List<string>();
+                fXList5.SoundNameList = new List<string> { "RailTowerFire" };
                 // This emitter list is empty rather than null, so anything that iterates it simply
                 // finds no entries.
-                fXList5.ParticleEmitterNameList = list10;
+                fXList5.ParticleEmitterNameList = new List<string>();
                 weaponType3.FireFXList = fXList5;
                 FXList fXList6 = new FXList();
-                List<string> list11 = new List<string>();
                 // The detonate sound list is also empty but non-null. The hit plays only particle
                 // effects.
-                fXList6.SoundNameList = list11;
-                List<string> list12 = new List<string>();
-                list12.Add("RailgunHitExplosion");
-                list12.Add("RailgunHitExplosionDisplacement");
-                fXList6.ParticleEmitterNameList = list12;
+                fXList6.SoundNameList = new List<string>();
+                fXList6.ParticleEmitterNameList = new List<string> { "RailgunHitExplosion", "RailgunHitExplosionDisplacement" };
                 weaponType3.DetonateFXList = fXList6;
                 weaponType3.Projectile = new ProjectileType
                 {
@@ -393,20 +326,14 @@ namespace NextWar
                 cumulativeWeaponUpgrade3.DamageMultiplier = 1.5m;
                 cumulativeWeaponUpgrade3.RangeMultiplier = 1.05f;
                 cumulativeWeaponUpgrade3.DisplayColour = new Color(1f, 0.9f, 0f, 1f);
-                Vector2 vector10 = default(Vector2);
-                vector10.X = 20f;
-                vector10.Y = -20f;
-                cumulativeWeaponUpgrade3.Offset = vector10;
+                cumulativeWeaponUpgrade3.Offset = new Vector2(20f, -20f);
                 weaponType3.CumulativeWeaponUpgrade = cumulativeWeaponUpgrade3;
                 structureType5.Weapon = weaponType3;
                 structureType5.CommandSetName = "RailTowerCommandSet";
                 structureType5.MaxHealth = 1000m;
                 structureType5.DefaultRenderableObjectName = "RailTower";
                 structureType5.IconRenderableObjectName = "BuildRailTowerCommandButton";
-                Vector2 vector11 = default(Vector2);
-                vector11.X = 64f;
-                vector11.Y = 64f;
-                structureType5.Size = vector11;
+                structureType5.Size = new Vector2(64f, 64f);
                 structureType5.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -421,9 +348,7 @@ namespace NextWar
                 };
                 structureType5.Name = "RailTower";
                 structureType5.BuildTime = 3.5f;
-                // The cost comes from ProjectileZOffset converted to decimal. The cinematic rail
-                // tower reads the same field, so both change together.
-                structureType5.Cost = new decimal(ProjectileZOffset);
+                structureType5.Cost = 200m;
                 array[4] = structureType5;
 
                 StructureType structureType6 = new StructureType();
@@ -434,10 +359,7 @@ namespace NextWar
                 weaponType4.PrimaryDamage = 90m;
                 weaponType4.PrimaryDamageRadius = 0f;
                 weaponType4.FireDelay = 1.5f;
-                Vector2 vector12 = default(Vector2);
-                vector12.X = 0f;
-                vector12.Y = 0f;
-                weaponType4.FireOffset = vector12;
+                weaponType4.FireOffset = new Vector2(0f, 0f);
                 weaponType4.IsLaser = true;
                 weaponType4.LaserColour = Color.White;
                 weaponType4.LaserFinalColour = Color.Black;
@@ -455,27 +377,14 @@ namespace NextWar
                 weaponType4.LaserRenderableObjectName = "PrismLaser";
                 weaponType4.LaserThickness = 15f;
                 FXList fXList7 = new FXList();
-                List<string> list13 = new List<string>();
-                list13.Add("PrismTowerFire");
-                fXList7.SoundNameList = list13;
-                List<string> list14 = new List<string>();
-                list14.Add("BlueSparks");
-                list14.Add("PrismFireFlare");
-                fXList7.ParticleEmitterNameList = list14;
+                fXList7.SoundNameList = new List<string> { "PrismTowerFire" };
+                fXList7.ParticleEmitterNameList = new List<string> { "BlueSparks", "PrismFireFlare" };
                 weaponType4.FireFXList = fXList7;
                 FXList fXList8 = new FXList();
-                List<string> list15 = new List<string>();
-                list15.Add("PrismTowerFire");
-                fXList8.SoundNameList = list15;
-                List<string> list16 = new List<string>();
-                list16.Add("BlueSparks");
+                fXList8.SoundNameList = new List<string> { "PrismTowerFire" };
                 // BlueSparks is listed twice on purpose, in the same way in the cinematic copy.
                 // Removing either entry changes the emitters that are spawned.
-                list16.Add("BlueSparks");
-                list16.Add("BlueLaserFlare");
-                list16.Add("BlueLaserFlare2");
-                list16.Add("BlueLaserDistort");
-                fXList8.ParticleEmitterNameList = list16;
+                fXList8.ParticleEmitterNameList = new List<string> { "BlueSparks", "BlueSparks", "BlueLaserFlare", "BlueLaserFlare2", "BlueLaserDistort" };
                 weaponType4.DetonateFXList = fXList8;
                 weaponType4.BounceMultiplierUpgrade = new BounceMultiplierUpgrade
                 {
@@ -498,20 +407,14 @@ namespace NextWar
                 cumulativeWeaponUpgrade4.DamageMultiplier = 1.5m;
                 cumulativeWeaponUpgrade4.RangeMultiplier = 1.05f;
                 cumulativeWeaponUpgrade4.DisplayColour = new Color(0.2f, 0f, 1f, 1f);
-                Vector2 vector13 = default(Vector2);
-                vector13.X = -20f;
-                vector13.Y = -20f;
-                cumulativeWeaponUpgrade4.Offset = vector13;
+                cumulativeWeaponUpgrade4.Offset = new Vector2(-20f, -20f);
                 weaponType4.CumulativeWeaponUpgrade = cumulativeWeaponUpgrade4;
                 structureType6.Weapon = weaponType4;
                 structureType6.CommandSetName = "PrismTowerCommandSet";
                 structureType6.MaxHealth = 1000m;
                 structureType6.DefaultRenderableObjectName = "PrismTower";
                 structureType6.IconRenderableObjectName = "BuildPrismTowerCommandButton";
-                Vector2 vector14 = default(Vector2);
-                vector14.X = 64f;
-                vector14.Y = 64f;
-                structureType6.Size = vector14;
+                structureType6.Size = new Vector2(64f, 64f);
                 structureType6.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -558,10 +461,7 @@ namespace NextWar
                 structureType7.MaxHealth = 1000m;
                 structureType7.DefaultRenderableObjectName = "EMPTower";
                 structureType7.IconRenderableObjectName = "BuildEMPTowerCommandButton";
-                Vector2 vector15 = default(Vector2);
-                vector15.X = 64f;
-                vector15.Y = 64f;
-                structureType7.Size = vector15;
+                structureType7.Size = new Vector2(64f, 64f);
                 structureType7.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -574,10 +474,7 @@ namespace NextWar
                 };
                 structureType7.Name = "EMPTower";
                 structureType7.BuildTime = 3f;
-                // The cost comes from ParticleZOffset. The same field also sets the advanced laser
-                // tower's PrimaryDamage and the cinematic EMP tower's cost, so a change to it
-                // affects all of them.
-                structureType7.Cost = new decimal(ParticleZOffset);
+                structureType7.Cost = 300m;
                 array[6] = structureType7;
 
                 StructureType structureType8 = new StructureType();
@@ -594,10 +491,7 @@ namespace NextWar
                 weaponType5.SecondaryDamage = 1000m;
                 weaponType5.SecondaryDamageRadius = 300f;
                 weaponType5.FireDelay = 10f;
-                Vector2 vector16 = default(Vector2);
-                vector16.X = 0f;
-                vector16.Y = 0f;
-                weaponType5.FireOffset = vector16;
+                weaponType5.FireOffset = new Vector2(0f, 0f);
                 weaponType5.IsLaser = true;
                 weaponType5.LaserColour = Color.White;
                 weaponType5.LaserFinalColour = Color.Black;
@@ -605,37 +499,20 @@ namespace NextWar
                 weaponType5.LaserRenderableObjectName = "Laser";
                 weaponType5.LaserThickness = 64f;
                 FXList fXList9 = new FXList();
-                List<string> list17 = new List<string>();
-                list17.Add("DoomFire");
-                fXList9.SoundNameList = list17;
-                List<string> list18 = new List<string>();
-                list18.Add("DoomFireFlare");
-                fXList9.ParticleEmitterNameList = list18;
+                fXList9.SoundNameList = new List<string> { "DoomFire" };
+                fXList9.ParticleEmitterNameList = new List<string> { "DoomFireFlare" };
                 weaponType5.FireFXList = fXList9;
                 FXList fXList10 = new FXList();
-                List<string> list19 = new List<string>();
-                list19.Add("DoomFire");
-                fXList10.SoundNameList = list19;
-                List<string> list20 = new List<string>();
-                list20.Add("DoomLightningSparks");
-                list20.Add("DoomLightningDebris");
-                list20.Add("DoomDistort1");
-                list20.Add("DoomDistort2");
-                list20.Add("DoomFlare");
-                fXList10.ParticleEmitterNameList = list20;
+                fXList10.SoundNameList = new List<string> { "DoomFire" };
+                fXList10.ParticleEmitterNameList = new List<string> { "DoomLightningSparks", "DoomLightningDebris", "DoomDistort1", "DoomDistort2", "DoomFlare" };
                 weaponType5.DetonateFXList = fXList10;
                 // MustCharge means the tower spends ChargeTime (5 seconds) playing ChargeFXList
                 // before the shot. This comes on top of the 10 second FireDelay.
                 weaponType5.MustCharge = true;
                 weaponType5.ChargeTime = 5f;
                 FXList fXList11 = new FXList();
-                List<string> list21 = new List<string>();
-                list21.Add("DoomCharge");
-                fXList11.SoundNameList = list21;
-                List<string> list22 = new List<string>();
-                list22.Add("DoomLightningFireRings");
-                list22.Add("DoomChargeDistort");
-                fXList11.ParticleEmitterNameList = list22;
+                fXList11.SoundNameList = new List<string> { "DoomCharge" };
+                fXList11.ParticleEmitterNameList = new List<string> { "DoomLightningFireRings", "DoomChargeDistort" };
                 weaponType5.ChargeFXList = fXList11;
                 CumulativeWeaponUpgrade cumulativeWeaponUpgrade5 = new CumulativeWeaponUpgrade();
                 cumulativeWeaponUpgrade5.Upgrade0Name = "DoomTower1Upgrade";
@@ -655,10 +532,7 @@ namespace NextWar
                 // unlimited. Only damage grows with upgrade levels.
                 cumulativeWeaponUpgrade5.RangeMultiplier = 1f;
                 cumulativeWeaponUpgrade5.DisplayColour = new Color(1f, 1f, 1f, 1f);
-                Vector2 vector17 = default(Vector2);
-                vector17.X = -50f;
-                vector17.Y = -50f;
-                cumulativeWeaponUpgrade5.Offset = vector17;
+                cumulativeWeaponUpgrade5.Offset = new Vector2(-50f, -50f);
                 weaponType5.CumulativeWeaponUpgrade = cumulativeWeaponUpgrade5;
                 structureType8.Weapon = weaponType5;
                 // The doom tower requires an upgrade that has the same name as the structure
@@ -668,10 +542,7 @@ namespace NextWar
                 structureType8.MaxHealth = 1000m;
                 structureType8.DefaultRenderableObjectName = "DoomTower";
                 structureType8.IconRenderableObjectName = "BuildDoomTowerCommandButton";
-                Vector2 vector18 = default(Vector2);
-                vector18.X = 128f;
-                vector18.Y = 128f;
-                structureType8.Size = vector18;
+                structureType8.Size = new Vector2(128f, 128f);
                 structureType8.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -689,7 +560,7 @@ namespace NextWar
 
                 StructureType structureType9 = new StructureType();
                 // The cinematic headquarters shield differs from the playable one. MaxHealth is
-                // 1000 instead of MapZOffset, RechargeRate is 10 instead of 0.1, and RadiusMult is
+                // 1000 instead of 500, RechargeRate is 10 instead of 0.1, and RadiusMult is
                 // 1.05 instead of 2.
                 structureType9.ShieldUpgrade = new ShieldUpgrade
                 {
@@ -709,10 +580,7 @@ namespace NextWar
                 // no HealthUpgrade or IconRenderableObjectName.
                 structureType9.MaxHealth = 4000m;
                 structureType9.DefaultRenderableObjectName = "HumanHeadquarters";
-                Vector2 vector19 = default(Vector2);
-                vector19.X = 256f;
-                vector19.Y = 256f;
-                structureType9.Size = vector19;
+                structureType9.Size = new Vector2(256f, 256f);
                 structureType9.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -736,10 +604,7 @@ namespace NextWar
                 structureType10.CommandSetName = "TechCentreCommandSet";
                 structureType10.MaxHealth = 1000m;
                 structureType10.DefaultRenderableObjectName = "TechCentre";
-                Vector2 vector20 = default(Vector2);
-                vector20.X = 192f;
-                vector20.Y = 192f;
-                structureType10.Size = vector20;
+                structureType10.Size = new Vector2(192f, 192f);
                 structureType10.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -764,10 +629,7 @@ namespace NextWar
                 weaponType6.PrimaryDamage = 50m;
                 weaponType6.PrimaryDamageRadius = 0f;
                 weaponType6.FireDelay = 1f;
-                Vector2 vector21 = default(Vector2);
-                vector21.X = 0f;
-                vector21.Y = 0f;
-                weaponType6.FireOffset = vector21;
+                weaponType6.FireOffset = new Vector2(0f, 0f);
                 weaponType6.IsLaser = true;
                 weaponType6.LaserColour = new Color(1f, 0.2f, 0.1f, 1f);
                 weaponType6.LaserFinalColour = new Color(1f, 0.2f, 0.1f, 0f);
@@ -776,22 +638,12 @@ namespace NextWar
                 weaponType6.LaserRenderableObjectName = "Laser";
                 weaponType6.LaserThickness = 7f;
                 FXList fXList12 = new FXList();
-                List<string> list23 = new List<string>();
-                list23.Add("LaserTowerFire");
-                fXList12.SoundNameList = list23;
-                List<string> list24 = new List<string>();
-                list24.Add("RedSparks");
-                fXList12.ParticleEmitterNameList = list24;
+                fXList12.SoundNameList = new List<string> { "LaserTowerFire" };
+                fXList12.ParticleEmitterNameList = new List<string> { "RedSparks" };
                 weaponType6.FireFXList = fXList12;
                 FXList fXList13 = new FXList();
-                List<string> list25 = new List<string>();
-                list25.Add("LaserTowerFire");
-                fXList13.SoundNameList = list25;
-                List<string> list26 = new List<string>();
-                list26.Add("RedSparks");
-                list26.Add("RedLaserFlare");
-                list26.Add("RedLaserDistort");
-                fXList13.ParticleEmitterNameList = list26;
+                fXList13.SoundNameList = new List<string> { "LaserTowerFire" };
+                fXList13.ParticleEmitterNameList = new List<string> { "RedSparks", "RedLaserFlare", "RedLaserDistort" };
                 weaponType6.DetonateFXList = fXList13;
                 weaponType6.ShieldBypassUpgrade = new ShieldBypassUpgrade
                 {
@@ -804,10 +656,7 @@ namespace NextWar
                 structureType11.CommandSetName = "TowerCommandSet";
                 structureType11.MaxHealth = 1000m;
                 structureType11.DefaultRenderableObjectName = "LaserTower";
-                Vector2 vector22 = default(Vector2);
-                vector22.X = 64f;
-                vector22.Y = 64f;
-                structureType11.Size = vector22;
+                structureType11.Size = new Vector2(64f, 64f);
                 structureType11.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -822,9 +671,7 @@ namespace NextWar
                 };
                 structureType11.Name = "Cine_LaserTower";
                 structureType11.BuildTime = 1f;
-                // This shares GameWorldUIZOffset with the playable laser tower, so the two prices
-                // cannot drift apart.
-                structureType11.Cost = new decimal(GameWorldUIZOffset);
+                structureType11.Cost = 100m;
                 array[10] = structureType11;
 
                 StructureType structureType12 = new StructureType();
@@ -832,15 +679,10 @@ namespace NextWar
                 structureType12.BuildRadius = 1000f;
                 WeaponType weaponType7 = new WeaponType();
                 weaponType7.Range = 300f;
-                // This reads ParticleZOffset in the same way as the playable advanced laser tower,
-                // so the two towers always share one damage value.
-                weaponType7.PrimaryDamage = new decimal(ParticleZOffset);
+                weaponType7.PrimaryDamage = 300m;
                 weaponType7.PrimaryDamageRadius = 0f;
                 weaponType7.FireDelay = 2f;
-                Vector2 vector23 = default(Vector2);
-                vector23.X = 0f;
-                vector23.Y = 0f;
-                weaponType7.FireOffset = vector23;
+                weaponType7.FireOffset = new Vector2(0f, 0f);
                 weaponType7.IsLaser = true;
                 weaponType7.LaserColour = new Color(1f, 0.4f, 0.2f, 1f);
                 weaponType7.LaserFinalColour = new Color(1f, 0.4f, 0.2f, 0f);
@@ -849,24 +691,13 @@ namespace NextWar
                 weaponType7.LaserRenderableObjectName = "Laser";
                 weaponType7.LaserThickness = 10f;
                 FXList fXList14 = new FXList();
-                List<string> list27 = new List<string>();
-                list27.Add("AdvLaserTowerFire");
-                fXList14.SoundNameList = list27;
-                List<string> list28 = new List<string>();
-                list28.Add("RedSparks");
-                fXList14.ParticleEmitterNameList = list28;
+                fXList14.SoundNameList = new List<string> { "AdvLaserTowerFire" };
+                fXList14.ParticleEmitterNameList = new List<string> { "RedSparks" };
                 weaponType7.FireFXList = fXList14;
                 FXList fXList15 = new FXList();
-                List<string> list29 = new List<string>();
-                list29.Add("AdvLaserTowerFire");
-                fXList15.SoundNameList = list29;
-                List<string> list30 = new List<string>();
+                fXList15.SoundNameList = new List<string> { "AdvLaserTowerFire" };
                 // This list holds the same four emitters as index 3, but in a different order.
-                list30.Add("AdvRedLaserFlare");
-                list30.Add("AdvRedLaserDistort");
-                list30.Add("RedSparks");
-                list30.Add("RedLaserDebris");
-                fXList15.ParticleEmitterNameList = list30;
+                fXList15.ParticleEmitterNameList = new List<string> { "AdvRedLaserFlare", "AdvRedLaserDistort", "RedSparks", "RedLaserDebris" };
                 weaponType7.DetonateFXList = fXList15;
                 weaponType7.ShieldBypassUpgrade = new ShieldBypassUpgrade
                 {
@@ -878,10 +709,7 @@ namespace NextWar
                 structureType12.CommandSetName = "TowerCommandSet";
                 structureType12.MaxHealth = 1000m;
                 structureType12.DefaultRenderableObjectName = "AdvancedLaserTower";
-                Vector2 vector24 = default(Vector2);
-                vector24.X = 64f;
-                vector24.Y = 64f;
-                structureType12.Size = vector24;
+                structureType12.Size = new Vector2(64f, 64f);
                 structureType12.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -896,9 +724,7 @@ namespace NextWar
                 };
                 structureType12.Name = "Cine_AdvancedLaserTower";
                 structureType12.BuildTime = 1f;
-                // This shares MapZOffset with the playable advanced laser tower, the headquarters
-                // shield and the cinematic doom tower's secondary damage.
-                structureType12.Cost = new decimal(MapZOffset);
+                structureType12.Cost = 500m;
                 array[11] = structureType12;
 
                 StructureType structureType13 = new StructureType();
@@ -912,26 +738,16 @@ namespace NextWar
                 weaponType8.PrimaryDamage = 30m;
                 weaponType8.PrimaryDamageRadius = 75f;
                 weaponType8.FireDelay = 0.75f;
-                Vector2 vector25 = default(Vector2);
-                vector25.X = 0f;
-                vector25.Y = 0f;
-                weaponType8.FireOffset = vector25;
+                weaponType8.FireOffset = new Vector2(0f, 0f);
                 weaponType8.IsLaser = false;
                 weaponType8.LaserColour = new Color(0f, 0f, 0f, 0f);
                 FXList fXList16 = new FXList();
-                List<string> list31 = new List<string>();
-                list31.Add("RailTowerFire");
-                fXList16.SoundNameList = list31;
-                List<string> list32 = new List<string>();
-                fXList16.ParticleEmitterNameList = list32;
+                fXList16.SoundNameList = new List<string> { "RailTowerFire" };
+                fXList16.ParticleEmitterNameList = new List<string>();
                 weaponType8.FireFXList = fXList16;
                 FXList fXList17 = new FXList();
-                List<string> list33 = new List<string>();
-                fXList17.SoundNameList = list33;
-                List<string> list34 = new List<string>();
-                list34.Add("RailgunHitExplosion");
-                list34.Add("RailgunHitExplosionDisplacement");
-                fXList17.ParticleEmitterNameList = list34;
+                fXList17.SoundNameList = new List<string>();
+                fXList17.ParticleEmitterNameList = new List<string> { "RailgunHitExplosion", "RailgunHitExplosionDisplacement" };
                 weaponType8.DetonateFXList = fXList17;
                 weaponType8.Projectile = new ProjectileType
                 {
@@ -960,10 +776,7 @@ namespace NextWar
                 structureType13.CommandSetName = "TowerCommandSet";
                 structureType13.MaxHealth = 1000m;
                 structureType13.DefaultRenderableObjectName = "RailTower";
-                Vector2 vector26 = default(Vector2);
-                vector26.X = 64f;
-                vector26.Y = 64f;
-                structureType13.Size = vector26;
+                structureType13.Size = new Vector2(64f, 64f);
                 structureType13.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -980,8 +793,7 @@ namespace NextWar
                 // The cinematic rail tower takes 10 seconds to build, against 3.5 for the playable
                 // one.
                 structureType13.BuildTime = 10f;
-                // This shares ProjectileZOffset with the playable rail tower's cost.
-                structureType13.Cost = new decimal(ProjectileZOffset);
+                structureType13.Cost = 200m;
                 array[12] = structureType13;
 
                 StructureType structureType14 = new StructureType();
@@ -993,10 +805,7 @@ namespace NextWar
                 weaponType9.PrimaryDamage = 75m;
                 weaponType9.PrimaryDamageRadius = 0f;
                 weaponType9.FireDelay = 1.5f;
-                Vector2 vector27 = default(Vector2);
-                vector27.X = 0f;
-                vector27.Y = 0f;
-                weaponType9.FireOffset = vector27;
+                weaponType9.FireOffset = new Vector2(0f, 0f);
                 weaponType9.IsLaser = true;
                 weaponType9.LaserColour = Color.White;
                 weaponType9.LaserFinalColour = Color.Black;
@@ -1008,25 +817,12 @@ namespace NextWar
                 weaponType9.LaserRenderableObjectName = "PrismLaser";
                 weaponType9.LaserThickness = 15f;
                 FXList fXList18 = new FXList();
-                List<string> list35 = new List<string>();
-                list35.Add("PrismTowerFire");
-                fXList18.SoundNameList = list35;
-                List<string> list36 = new List<string>();
-                list36.Add("BlueSparks");
-                list36.Add("PrismFireFlare");
-                fXList18.ParticleEmitterNameList = list36;
+                fXList18.SoundNameList = new List<string> { "PrismTowerFire" };
+                fXList18.ParticleEmitterNameList = new List<string> { "BlueSparks", "PrismFireFlare" };
                 weaponType9.FireFXList = fXList18;
                 FXList fXList19 = new FXList();
-                List<string> list37 = new List<string>();
-                list37.Add("PrismTowerFire");
-                fXList19.SoundNameList = list37;
-                List<string> list38 = new List<string>();
-                list38.Add("BlueSparks");
-                list38.Add("BlueSparks");
-                list38.Add("BlueLaserFlare");
-                list38.Add("BlueLaserFlare2");
-                list38.Add("BlueLaserDistort");
-                fXList19.ParticleEmitterNameList = list38;
+                fXList19.SoundNameList = new List<string> { "PrismTowerFire" };
+                fXList19.ParticleEmitterNameList = new List<string> { "BlueSparks", "BlueSparks", "BlueLaserFlare", "BlueLaserFlare2", "BlueLaserDistort" };
                 weaponType9.DetonateFXList = fXList19;
                 weaponType9.BounceMultiplierUpgrade = new BounceMultiplierUpgrade
                 {
@@ -1037,10 +833,7 @@ namespace NextWar
                 structureType14.CommandSetName = "TowerCommandSet";
                 structureType14.MaxHealth = 1000m;
                 structureType14.DefaultRenderableObjectName = "PrismTower";
-                Vector2 vector28 = default(Vector2);
-                vector28.X = 64f;
-                vector28.Y = 64f;
-                structureType14.Size = vector28;
+                structureType14.Size = new Vector2(64f, 64f);
                 structureType14.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -1079,10 +872,7 @@ namespace NextWar
                 structureType15.CommandSetName = "TowerCommandSet";
                 structureType15.MaxHealth = 1000m;
                 structureType15.DefaultRenderableObjectName = "EMPTower";
-                Vector2 vector29 = default(Vector2);
-                vector29.X = 64f;
-                vector29.Y = 64f;
-                structureType15.Size = vector29;
+                structureType15.Size = new Vector2(64f, 64f);
                 structureType15.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,
@@ -1095,9 +885,7 @@ namespace NextWar
                 };
                 structureType15.Name = "Cine_EMPTower";
                 structureType15.BuildTime = 1f;
-                // This shares ParticleZOffset with the playable EMP tower's cost and with both
-                // advanced laser towers' damage.
-                structureType15.Cost = new decimal(ParticleZOffset);
+                structureType15.Cost = 300m;
                 array[14] = structureType15;
 
                 StructureType structureType16 = new StructureType();
@@ -1109,16 +897,11 @@ namespace NextWar
                 // also draws a DoomLaser rather than a Laser, and it has no cumulative upgrade.
                 weaponType10.PrimaryDamage = 1500m;
                 weaponType10.PrimaryDamageRadius = 150f;
-                // SecondaryDamage comes from MapZOffset, whereas the playable doom tower uses a
-                // literal 1000. A change to that field alters this value and the advanced laser
-                // tower's cost together.
-                weaponType10.SecondaryDamage = new decimal(MapZOffset);
+                // SecondaryDamage is 500, whereas the playable doom tower uses 1000.
+                weaponType10.SecondaryDamage = 500m;
                 weaponType10.SecondaryDamageRadius = 300f;
                 weaponType10.FireDelay = 10f;
-                Vector2 vector30 = default(Vector2);
-                vector30.X = 0f;
-                vector30.Y = 0f;
-                weaponType10.FireOffset = vector30;
+                weaponType10.FireOffset = new Vector2(0f, 0f);
                 weaponType10.IsLaser = true;
                 weaponType10.LaserColour = Color.White;
                 weaponType10.LaserFinalColour = Color.Black;
@@ -1126,35 +909,18 @@ namespace NextWar
                 weaponType10.LaserRenderableObjectName = "DoomLaser";
                 weaponType10.LaserThickness = 64f;
                 FXList fXList20 = new FXList();
-                List<string> list39 = new List<string>();
-                list39.Add("DoomFire");
-                fXList20.SoundNameList = list39;
-                List<string> list40 = new List<string>();
-                list40.Add("DoomFireFlare");
-                fXList20.ParticleEmitterNameList = list40;
+                fXList20.SoundNameList = new List<string> { "DoomFire" };
+                fXList20.ParticleEmitterNameList = new List<string> { "DoomFireFlare" };
                 weaponType10.FireFXList = fXList20;
                 FXList fXList21 = new FXList();
-                List<string> list41 = new List<string>();
-                list41.Add("DoomFire");
-                fXList21.SoundNameList = list41;
-                List<string> list42 = new List<string>();
-                list42.Add("DoomLightningSparks");
-                list42.Add("DoomLightningDebris");
-                list42.Add("DoomDistort1");
-                list42.Add("DoomDistort2");
-                list42.Add("DoomFlare");
-                fXList21.ParticleEmitterNameList = list42;
+                fXList21.SoundNameList = new List<string> { "DoomFire" };
+                fXList21.ParticleEmitterNameList = new List<string> { "DoomLightningSparks", "DoomLightningDebris", "DoomDistort1", "DoomDistort2", "DoomFlare" };
                 weaponType10.DetonateFXList = fXList21;
                 weaponType10.MustCharge = true;
                 weaponType10.ChargeTime = 5f;
                 FXList fXList22 = new FXList();
-                List<string> list43 = new List<string>();
-                list43.Add("DoomCharge");
-                fXList22.SoundNameList = list43;
-                List<string> list44 = new List<string>();
-                list44.Add("DoomLightningFireRings");
-                list44.Add("DoomChargeDistort");
-                fXList22.ParticleEmitterNameList = list44;
+                fXList22.SoundNameList = new List<string> { "DoomCharge" };
+                fXList22.ParticleEmitterNameList = new List<string> { "DoomLightningFireRings", "DoomChargeDistort" };
                 weaponType10.ChargeFXList = fXList22;
                 structureType16.Weapon = weaponType10;
                 // The cinematic copy still requires the DoomTower upgrade, just as index 7 does.
@@ -1162,10 +928,7 @@ namespace NextWar
                 structureType16.CommandSetName = "TowerCommandSet";
                 structureType16.MaxHealth = 1000m;
                 structureType16.DefaultRenderableObjectName = "DoomTower";
-                Vector2 vector31 = default(Vector2);
-                vector31.X = 128f;
-                vector31.Y = 128f;
-                structureType16.Size = vector31;
+                structureType16.Size = new Vector2(128f, 128f);
                 structureType16.Animation = new AnimationSettings
                 {
                     RotateAnimate = false,

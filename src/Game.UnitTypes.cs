@@ -66,7 +66,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						Shield = new ShieldType
 						{
 							MaxHealth = 0.75m,
@@ -122,7 +122,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						Shield = new ShieldType
 						{
 							MaxHealth = 0.75m,
@@ -178,7 +178,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						Shield = new ShieldType
 						{
 							MaxHealth = 0.5m,
@@ -233,7 +233,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						CommandSetName = "EmptyCommandSet",
 						MaxHealth = 1m,
 						DefaultRenderableObjectName = "CompanionSquare",
@@ -277,7 +277,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						CommandSetName = "EmptyCommandSet",
 						MaxHealth = 1.5m,
 						DefaultRenderableObjectName = "Boxy1",
@@ -322,7 +322,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						CommandSetName = "EmptyCommandSet",
 						MaxHealth = 1.5m,
 						DefaultRenderableObjectName = "Boxy2",
@@ -366,7 +366,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						CommandSetName = "EmptyCommandSet",
 						MaxHealth = 0.75m,
 						DefaultRenderableObjectName = "Speedy1",
@@ -410,7 +410,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						CommandSetName = "EmptyCommandSet",
 						MaxHealth = 0.85m,
 						DefaultRenderableObjectName = "Speedy2",
@@ -455,7 +455,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						Shield = new ShieldType
 						{
 							MaxHealth = 0.15m,
@@ -512,7 +512,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						Shield = new ShieldType
 						{
 							MaxHealth = 1m,
@@ -567,7 +567,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						Shield = new ShieldType
 						{
 							MaxHealth = 3000m,
@@ -623,7 +623,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						Shield = new ShieldType
 						{
 							MaxHealth = 3000m,
@@ -678,7 +678,7 @@ namespace NextWar
 						TurnRate = 750f,
 						Acceleration = 200f,
 						Braking = 200f,
-						DeathDamage = new decimal(GameWorldUIZOffset),
+						DeathDamage = 100m,
 						CommandSetName = "EmptyCommandSet",
 						MaxHealth = 5000m,
 						DefaultRenderableObjectName = "CompanionSquare",

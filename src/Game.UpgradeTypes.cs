@@ -1,7 +1,3 @@
-using System.Collections.Concurrent;
-using System.IO.Compression;
-using System.Security.Cryptography;
-
 using Microsoft.Xna.Framework;
 
 namespace NextWar
@@ -242,7 +238,7 @@ namespace NextWar
                             PerInstance = true,
                             BuildTime = 0f,
                             Name = "RailTower1Upgrade",
-                            Cost = new decimal(GameWorldUIZOffset)
+                            Cost = 100m
                         }
                         ,
                         new UpgradeType()
@@ -272,7 +268,7 @@ namespace NextWar
                             RequiredUpgradeName = "RailTower3Upgrade",
                             BuildTime = 0f,
                             Name = "RailTower4Upgrade",
-                            Cost = new decimal(ShieldZOffset)
+                            Cost = 350m
                         }
                         ,
                         new UpgradeType()
@@ -311,7 +307,7 @@ namespace NextWar
                             RequiredUpgradeName = "PrismTower1Upgrade",
                             BuildTime = 0f,
                             Name = "PrismTower2Upgrade",
-                            Cost = new decimal(ProjectileZOffset)
+                            Cost = 200m
                         }
                         ,
                         new UpgradeType()
@@ -321,7 +317,7 @@ namespace NextWar
                             RequiredUpgradeName = "PrismTower2Upgrade",
                             BuildTime = 0f,
                             Name = "PrismTower3Upgrade",
-                            Cost = new decimal(ParticleZOffset)
+                            Cost = 300m
                         }
                         ,
                         new UpgradeType()
