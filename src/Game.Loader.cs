@@ -14,7 +14,7 @@ namespace NextWar
 {
     public partial class Game : Microsoft.Xna.Framework.Game
     {
-        #region Members
+        #region Loader class
 
         private partial class Loader
         {
@@ -247,7 +247,7 @@ namespace NextWar
 
                 this.LoadStatus = "Loading definitions...";
 
-                this.InitRenderableDefintions();
+                this.InitRenderableDefinitions();
                 this.InitSoundDefinitions();
                 this.InitMapDefinitions();
                 this.InitGameDataDefinition();

@@ -15,7 +15,7 @@ namespace NextWar
 {
     public partial class Game : Microsoft.Xna.Framework.Game
     {
-        #region illuminatio
+        #region Loader class
 
         partial class Loader
         {

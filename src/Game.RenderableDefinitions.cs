@@ -29,7 +29,7 @@ namespace NextWar
             /// an entry from one pair to another changes how it mixes with the scene, not just how
             /// it looks on its own.
             /// </summary>
-            private void InitRenderableDefintions()
+            private void InitRenderableDefinitions()
             {
                 // Assigning a new array replaces any table built before, so each call starts from
                 // exactly these entries. Names are distinct, but texture asset names are not:
