@@ -210,15 +210,14 @@ namespace NextWar
               // Set up the default options.
             if (Record)
             {
-                // Options are built with every setting equal to AverageFrameRate, which is 10.
-                // When Record is set, RenderScale is 20 instead.
+                // When Record is set, RenderScale is 20 instead of 10.
                 Options = new Options
                 {
-                    Brightness = Game.AverageFrameRate,
-                    Contrast = Game.AverageFrameRate,
-                    CameraSensitivity = Game.AverageFrameRate,
-                    MusicVolume = Game.AverageFrameRate,
-                    SFXVolume = Game.AverageFrameRate,
+                    Brightness = 10,
+                    Contrast = 10,
+                    CameraSensitivity = 10,
+                    MusicVolume = 10,
+                    SFXVolume = 10,
                     RenderScale = 20
                 };
             }
@@ -226,12 +225,12 @@ namespace NextWar
             {
                 Options = new Options
                 {
-                    Brightness = AverageFrameRate,
-                    Contrast = Game.AverageFrameRate,
-                    CameraSensitivity = Game.AverageFrameRate,
-                    MusicVolume = Game.AverageFrameRate,
-                    SFXVolume = Game.AverageFrameRate,
-                    RenderScale = Game.AverageFrameRate
+                    Brightness = 10,
+                    Contrast = 10,
+                    CameraSensitivity = 10,
+                    MusicVolume = 10,
+                    SFXVolume = 10,
+                    RenderScale = 10
                 };
             }
 
@@ -761,7 +760,7 @@ namespace NextWar
         }
 
         // Applies a queued game state change.
-        #region ApplyGameState1
+        #region ApplyGameState
         private void ApplyGameState(GameState newState)
         {
             // A repeated request for the current state does nothing, so the state's entry actions
@@ -888,17 +887,17 @@ namespace NextWar
 
             this.gameState = newState;
         }
-        #endregion ApplyGameState1
+        #endregion ApplyGameState
 
         // Runs the per-tick update for the structures and units.
         private void RunPlayerTick()
         {
             // Credit ratio scales every structure and unit update this tick. It starts at 1.0 and
             // drops below 1.0 only when the total credit draw exceeds the player's credits.
-            decimal creditRatio = new decimal(10, 0, 0, false, 1);
+            decimal creditRatio = 1.0m;
 
             // This is the penalty for owning too many items at once. Placing restrictions on the players.
-            decimal totalCreditDraw = new decimal(0);
+            decimal totalCreditDraw = 0m;
             foreach (Structure structure in Game.MissionState.StructureList)
             {
                 totalCreditDraw += structure.CalculateCreditDraw();
@@ -912,10 +911,10 @@ namespace NextWar
             decimal totalCredits = Game.MissionState.HumanPlayer.Credits;
             // Skipping the division when nothing draws credits avoids dividing by zero. With no
             // draw the ratio stays at 1.0.
-            if (totalCreditDraw > new decimal(0))
+            if (totalCreditDraw > 0m)
             {
                 // Draw Draw Penalty
-                creditRatio = Math.Min(totalCredits / totalCreditDraw, new decimal(10, 0, 0, false, 1));
+                creditRatio = Math.Min(totalCredits / totalCreditDraw, 1.0m);
             }
 
             Structure headquarters = null;
@@ -951,7 +950,7 @@ namespace NextWar
                     // Reaches the end of an enemy unit path.
                     if (headquarters != null)
                     {
-                        headquarters.Damage(unit.Type.DeathDamage, new decimal(0, 0, 0, false, 1));
+                        headquarters.Damage(unit.Type.DeathDamage, 0.0m);
 
                         Game.MissionState.NoDamage = false;
 
@@ -966,7 +965,7 @@ namespace NextWar
 
                     // A unit that reaches the end is zeroed so the dead-unit pass below removes
                     // it.
-                    unit.Health = new decimal(0, 0, 0, false, 1);
+                    unit.Health = 0.0m;
                 }
             }
 
@@ -978,9 +977,9 @@ namespace NextWar
 
                     // A map CashMultiplier of zero is read as 1.0, so kill rewards are never wiped
                     // out by an unset multiplier.
-                    if (cashMultiplier == new decimal(0, 0, 0, false, 1))
+                    if (cashMultiplier == 0.0m)
                     {
-                        cashMultiplier = new decimal(10, 0, 0, false, 1);
+                        cashMultiplier = 1.0m;
                     }
 
                     // A unit zeroed at the end of its path was not killed: it is neither counted as
@@ -1073,7 +1072,7 @@ namespace NextWar
         }
 
         // Handles the game logic.
-        #region UpdateGameLogic1
+        #region UpdateGameLogic
         private void UpdateGameLogic(bool paused)
         {
             this.UpdateCursorAnimation();
@@ -1125,7 +1124,7 @@ namespace NextWar
                         // Interest is a whole percent. An Interest of 3 multiplies credits by 1.03
                         // once per wave start.
                         Game.MissionState.HumanPlayer.Credits =
-                            (Game.MissionState.HumanPlayer.Credits * (1.0m + ((decimal)Game.MissionState.HumanPlayer.Interest / new decimal(1000, 0, 0, false, 1))));
+                            (Game.MissionState.HumanPlayer.Credits * (1.0m + ((decimal)Game.MissionState.HumanPlayer.Interest / 100.0m)));
 
                         // Only the gain from interest is added to CreditsCollected.
                         Game.MissionState.CreditsCollected += Game.MissionState.HumanPlayer.Credits - currentCredits;
@@ -1265,6 +1264,6 @@ namespace NextWar
             // during the foreach would throw.
             Game.MissionState.ProjectileList.RemoveAll(p => p.TimeToDie());
         }
-        #endregion UpdateGameLogic1
+        #endregion UpdateGameLogic
     }
 }

@@ -74,7 +74,7 @@ namespace NextWar
         /// The value is clamped to the range 0.0 to MaxHealth, so overkill damage stops at zero and
         /// healing stops at full health.
         /// </summary>
-        public decimal Health { get { return this.health; } set { this.health = GameMath.Clamp(value, new decimal(0, 0, 0, false, 1), this.type.MaxHealth); } }
+        public decimal Health { get { return this.health; } set { this.health = GameMath.Clamp(value, 0.0m, this.type.MaxHealth); } }
         /// <summary>
         /// MaxHealth must be nonzero, or the decimal division throws.
         /// </summary>
@@ -122,7 +122,7 @@ namespace NextWar
             this.Position = position;
             // A building starts at 1.0 health rather than zero, so IsDead is false until damage
             // arrives.
-            this.Health = new decimal(10, 0, 0, false, 1);
+            this.Health = 1.0m;
             this.IsConstructing = true;
 
             this.UnitBuildQueue = new List<BuildQueueEntry<UnitType>>();
@@ -154,7 +154,7 @@ namespace NextWar
             decimal factor = ((decimal)Game.TicksSince(this.lastFiredWeaponTime)) / (decimal)GameMath.ToTicks(this.Type.Weapon.FireDelay);
             this.lastFiredWeaponTime = Game.TickCount;
 
-            factor = GameMath.Clamp(factor, new decimal(0, 0, 0, false, 1), new decimal(10, 0, 0, false, 1));
+            factor = GameMath.Clamp(factor, 0.0m, 1.0m);
             return factor;
         }
 
@@ -166,7 +166,7 @@ namespace NextWar
         {
             if(this.IsConstructing)
             {
-                this.Health = new decimal(0, 0, 0, false, 1);
+                this.Health = 0.0m;
                 Game.MissionState.HumanPlayer.Credits += this.constructionCreditsDrawn;
             }
         }
@@ -253,10 +253,10 @@ namespace NextWar
             CumulativeWeaponUpgrade cumulativeWeaponUpgrade = this.Type.Weapon.CumulativeWeaponUpgrade;
             if (cumulativeWeaponUpgrade == null)
             {
-                return new decimal(10, 0, 0, false, 1);
+                return 1.0m;
             }
 
-            decimal fac = new decimal(10, 0, 0, false, 1);
+            decimal fac = 1.0m;
             if (this.HasUpgrade(cumulativeWeaponUpgrade.Upgrade0))
             {
                 fac = fac * cumulativeWeaponUpgrade.DamageMultiplier;
@@ -346,7 +346,7 @@ namespace NextWar
 
                 // Construction finishes when less than 0.1 credits would remain after this tick.
                 // Only the exact remainder is spent, so the total charged equals Cost.
-                if (costRemaining - creditDrawRate < new decimal(1, 0, 0, false, 1))
+                if (costRemaining - creditDrawRate < 0.1m)
                 {
                     this.CompleteFrac = 1.0f;
                     Game.SpendCredits(costRemaining);
@@ -378,23 +378,23 @@ namespace NextWar
 
                     // The build time is scaled by a factor that starts at 1.0. In a campaign,
                     // those two star systems being friendly reduce it by 0.2 and 0.1, down to 0.7.
-                    decimal timeRequired = new decimal(10, 0, 0, false, 1);
+                    decimal timeRequired = 1.0m;
                     if (Game.MissionState.IsCampaignMission)
                     {
                         if (Game.CampaignState.StarSystemState[3].IsFriendly)
                         {
-                            timeRequired -= new decimal(2, 0, 0, false, 1);
+                            timeRequired -= 0.2m;
                         }
 
                         if (Game.CampaignState.StarSystemState[9].IsFriendly)
                         {
-                            timeRequired -= new decimal(1, 0, 0, false, 1);
+                            timeRequired -= 0.1m;
                         }
                     }
 
                     // This is the fraction of full health gained per unmodified tick. For example,
                     // with BuildTime 10 and a factor of 1.0, it is 1/600.
-                    decimal thisTickMax = new decimal(10, 0, 0, false, 1) / (((decimal)this.type.BuildTime) * timeRequired * 60);
+                    decimal thisTickMax = 1.0m / (((decimal)this.type.BuildTime) * timeRequired * Game.FrameRate);
                     // Completion comes from the credits actually drawn, not from the time elapsed.
                     this.CompleteFrac = (float)(this.constructionCreditsDrawn / this.Type.Cost);
 
@@ -505,7 +505,7 @@ namespace NextWar
             if (this.Type.PersistentParticleEmitter != null)
             {
                 // The delay is given in seconds and converted at 60 ticks per second.
-                int interval = (int)System.Math.Round(this.Type.PersistentParticleEmitterSpawnDelay * 60);
+                int interval = (int)System.Math.Round(this.Type.PersistentParticleEmitterSpawnDelay * Game.FrameRate);
 
                 if((Game.TickCount - timeOfLastPersistentParticleEmitterSpawn) >= interval)
                 {
@@ -517,12 +517,12 @@ namespace NextWar
 
             if (this.Type.Weapon != null)
             {
-                int laserLifetime = (int)System.Math.Round(this.Type.Weapon.LaserLifetime * 60);
+                int laserLifetime = (int)System.Math.Round(this.Type.Weapon.LaserLifetime * Game.FrameRate);
                 // Expired laser visuals are dropped before the firing step, so a laser is shown
                 // for its full lifetime.
                 this.laserList.RemoveAll(l => Game.TickCount - l.CreationTime >= laserLifetime);
 
-                int fireDelay = (int)System.Math.Round(this.Type.Weapon.FireDelay * 60);
+                int fireDelay = (int)System.Math.Round(this.Type.Weapon.FireDelay * Game.FrameRate);
                 bool tryFire = (Game.TickCount - this.lastFiredWeaponTime >= fireDelay);
                 float range = this.Type.Weapon.Range * this.CalculateCumulativeRangeMultiplier();
                 decimal damageMod = this.CalculateCumulativeDamageMultiplier();
@@ -675,7 +675,7 @@ namespace NextWar
                                     // A multiplier of 1.0 is passed because upgrade multipliers,
                                     // the firing tower's included, are already built into the
                                     // chained damage.
-                                    Game.DoDamageToUnits(this.target, this.Type.Weapon, primaryDamage, secondaryDamage, this.target.Position, new decimal(10, 0, 0, false, 1));
+                                    Game.DoDamageToUnits(this.target, this.Type.Weapon, primaryDamage, secondaryDamage, this.target.Position, 1.0m);
                                 }
                             }
                             else
@@ -834,11 +834,11 @@ namespace NextWar
         {
             if (this.IsConstructing == true)
             {
-                return System.Math.Round(this.type.Cost / (decimal)(this.type.BuildTime * 60.0f), 3);
+                return System.Math.Round(this.type.Cost / (decimal)(this.type.BuildTime * Game.FrameRate), 3);
             }
             else
             {
-                decimal creditDrawRate = new decimal(0);
+                decimal creditDrawRate = 0m;
                 foreach (BuildQueueEntry<UnitType> entry in this.UnitBuildQueue)
                 {
                     creditDrawRate += entry.CreditDrawRate;
@@ -856,7 +856,7 @@ namespace NextWar
 
         public bool IsDead()
         {
-            return this.Health <= new decimal(0, 0, 0, false, 1);
+            return this.Health <= 0.0m;
         }
 
 
