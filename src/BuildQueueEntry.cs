@@ -32,7 +32,7 @@ namespace NextWar
             {
                 // Cost spread over BuildTime seconds at 60 ticks a second; for example, a cost of
                 // 600 with a BuildTime of 5 draws 2 credits per tick.
-                return type.Cost / (decimal)(type.BuildTime * 60.0f);
+                return type.Cost / (decimal)(type.BuildTime * Game.FrameRate);
             }
         }
 

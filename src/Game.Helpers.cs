@@ -55,7 +55,7 @@ namespace NextWar
             private GameData gameData;
             private ButtonDefinition[] buttonDefinitions;
             
-            // MenuDefinitions.cs
+            // Menu definitions
             private MainMenuDefinition mainMenuDefinition;
             private MainMenuDefinition mainMenuTrialDefinition;
             private InGameMenuDefinition inGameMenuDefinition;
@@ -282,7 +282,7 @@ namespace NextWar
         /// <summary>
         /// This is the approximate centre of the Renderer.CameraPosition 100% zoom screen
         /// </summary>
-        public static readonly Vector2 ScreenCentre = new Vector2(1280 / 2, 720 / 2 );
+        public static readonly Vector2 ScreenCentre = new Vector2(WindowWidth / 2, WindowHeight / 2);
 
         /// <summary>
         /// If true, some cinematic smoothing effects are applied. Do not use!
@@ -324,9 +324,8 @@ namespace NextWar
         public static void SpawnUnit(Renderer renderer, SoundManager soundManager, InputManager inputManager,
                                      UnitType type, Vector2 position, float rotation)
         {
-            Vector2 pos = position;
             // The damage multiplier is fixed at 1.0.
-            MissionState.UnitList.Add(new Unit(renderer, soundManager, inputManager, type, pos, rotation, 1.0m));
+            MissionState.UnitList.Add(new Unit(renderer, soundManager, inputManager, type, position, rotation, 1.0m));
         }
 
         /// <summary>
@@ -453,9 +452,9 @@ namespace NextWar
         {
             // Each tower still standing (built minus sold) is worth 2000. Net credits are added,
             // and each destroyed unit adds 1000.
-            decimal creditPoints = (decimal)((MissionState.TowersBuilt - MissionState.TowersSold) * 2000);
+            decimal creditPoints = (MissionState.TowersBuilt - MissionState.TowersSold) * 2000;
             creditPoints += MissionState.CreditsCollected - MissionState.CreditsSpent;
-            creditPoints += (decimal)(MissionState.UnitsDestroyed * 1000);
+            creditPoints += MissionState.UnitsDestroyed * 1000;
             // The total is divided by hours taken plus one, so a zero-length mission is not a
             // division by zero. For example, 3 towers kept, 500 net credits and 10 kills give 6000
             // + 500 + 10000 = 16500. Over 30 minutes this becomes 16500 / 1.5 = 11000. Net credits

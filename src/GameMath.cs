@@ -34,7 +34,7 @@ namespace NextWar
         /// </summary>
         public static float Cos(float degrees)
         {
-            return (float)Math.Cos((double)ToRadians(degrees));
+            return (float)Math.Cos(ToRadians(degrees));
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace NextWar
         /// </summary>
         public static float Sin(float degrees)
         {
-            return (float)Math.Sin((double)ToRadians(degrees));
+            return (float)Math.Sin(ToRadians(degrees));
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace NextWar
         {
             // Assumes a fixed 60 updates per second: 0.5 s gives 30 ticks. Math.Round rounds
             // halves to even, so 1.5 ticks becomes 2 and 2.5 becomes 2.
-            return (int)Math.Round(seconds * 60.0f);
+            return (int)Math.Round(seconds * Game.FrameRate);
         }
 
         /// <summary>
@@ -61,22 +61,22 @@ namespace NextWar
         public static float PerSecToPerTick(float ratePerSec)
         {
             // For example, 120 per second gives 2 per tick.
-            return ratePerSec * (1.0f / 60.0f);
+            return ratePerSec * Game.InvFrameRate;
         }
 
         public static Vector2 PerSecToPerTick(Vector2 ratePerSec)
         {
-            return ratePerSec * (1.0f / 60.0f);
+            return ratePerSec * Game.InvFrameRate;
         }
 
         public static Vector3 PerSecToPerTick(Vector3 ratePerSec)
         {
-            return ratePerSec * (1.0f / 60.0f);
+            return ratePerSec * Game.InvFrameRate;
         }
 
         public static Vector4 PerSecToPerTick(Vector4 ratePerSec)
         {
-            return ratePerSec * (1.0f / 60.0f);
+            return ratePerSec * Game.InvFrameRate;
         }
 
         /// <summary>

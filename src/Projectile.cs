@@ -191,7 +191,7 @@ namespace NextWar
             {
                 // Delay is in seconds and turned into 60-per-second ticks, e.g. 0.1 s gives 6
                 // ticks between trail emitters.
-                int spawnDelayInFrames = (int)Math.Round(this.type.Projectile.PersistentParticleEmitterSpawnDelay * 60f, 0);
+                int spawnDelayInFrames = (int)Math.Round(this.type.Projectile.PersistentParticleEmitterSpawnDelay * Game.FrameRate, 0);
 
                 if (Game.TickCount - this.timeOfLastPersistentParticleEmitterSpawn >= spawnDelayInFrames)
                 {
