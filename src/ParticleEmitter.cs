@@ -49,11 +49,11 @@ namespace NextWar
 				this.type = type;
 				this.position = position;
 				// A lifetime of 2.5 seconds becomes 150 ticks.
-				lifetime = (int) Math.Round(Rand.GetFloat(type.LifetimeMin, type.LifetimeMax) * 60.0f, 0);
+				lifetime = (int) Math.Round(Rand.GetFloat(type.LifetimeMin, type.LifetimeMax) * Game.FrameRate, 0);
 
 				// Set conditions for emitting
-				initialEmitDelay = (int) Math.Round(Rand.GetFloat(type.InitialEmitDelayMin, type.InitialEmitDelayMax) * 60.0f, 0);
-				emitDelay = (int) Math.Round(Rand.GetFloat(type.EmitDelayMin, type.EmitDelayMax) * 60.0f, 0);
+				initialEmitDelay = (int) Math.Round(Rand.GetFloat(type.InitialEmitDelayMin, type.InitialEmitDelayMax) * Game.FrameRate, 0);
+				emitDelay = (int) Math.Round(Rand.GetFloat(type.EmitDelayMin, type.EmitDelayMax) * Game.FrameRate, 0);
 				emitSize = Rand.Get(type.EmitSizeMin, type.EmitSizeMax);
 				// Starting past the delay lets the first burst fire as soon as the initial delay
 				// is over.
@@ -86,7 +86,7 @@ namespace NextWar
 				// A fresh delay and size are drawn for every burst, so bursts vary in timing and
 				// count.
 				timeSinceLastEmit = 0;
-				emitDelay = (int) Math.Round(Rand.GetFloat(type.EmitDelayMin, type.EmitDelayMax) * 60.0f, 0);
+				emitDelay = (int) Math.Round(Rand.GetFloat(type.EmitDelayMin, type.EmitDelayMax) * Game.FrameRate, 0);
 				emitSize = Rand.Get(type.EmitSizeMin, type.EmitSizeMax);
 			}
 			
