@@ -528,7 +528,7 @@ namespace NextWar
                 {
                     Name = "MGSLogo",
                     TextureAssetName = "MGSLogo",
-                    Size = new Vector2(1280f, 720f)
+                    Size = new Vector2(WindowWidth, WindowHeight)
                 }
                 );
 
@@ -559,10 +559,10 @@ namespace NextWar
                     Texture2D t = new Texture2D(gd, 320, 180, false, SurfaceFormat.Alpha8);
                     FillNoise(arr);
                     t.SetData<byte>(arr);
-                    // The coarse noise uses a 320 by 180 texture with origin (1280, 720). The
+                    // The coarse noise draws a 320 by 180 texture at the window size. The
                     // textures differ in size, so the draw scale stretches the coarse texture into
                     // visibly bigger grain.
-                    coarseNoise[i] = new RenderableObject(t, new Vector2(1280f, 720f), Blend.InverseDestinationAlpha, Blend.SourceColor, ShaderTypes.Monochrome);
+                    coarseNoise[i] = new RenderableObject(t, new Vector2(WindowWidth, WindowHeight), Blend.InverseDestinationAlpha, Blend.SourceColor, ShaderTypes.Monochrome);
                 }
 
                 // Two-stage reveal over 12 ticks. Over ticks 0 to 6 the X component grows to full

@@ -163,8 +163,8 @@ namespace NextWar
 		{
 			// Half of a fixed 1280x720 viewport, moving the origin from the screen centre to the
 			// top-left corner.
-			float halfWidth = 640.0f;
-			float halfHeight = 360.0f;
+			float halfWidth = Game.WindowWidth / 2f;
+			float halfHeight = Game.WindowHeight / 2f;
 			
 			vertex.X = vertex.X + halfWidth;
 			vertex.Y = vertex.Y + halfHeight;
@@ -177,8 +177,8 @@ namespace NextWar
 		/// </summary>
 		public static Vector2 InverseViewportTransform(Vector2 vertex)
 		{
-			float halfWidth = 640.0f;
-			float halfHeight = 360.0f;
+			float halfWidth = Game.WindowWidth / 2f;
+			float halfHeight = Game.WindowHeight / 2f;
 			
 			vertex.X = vertex.X - halfWidth;
 			vertex.Y = vertex.Y - halfHeight;
