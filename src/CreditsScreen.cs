@@ -38,27 +38,27 @@ namespace NextWar
         }
 
         /// <summary>
-        /// The first piece of cedit text.
+        /// The first piece of credit text.
         /// </summary>
-        public string CredtisText1
+        public string CreditsText1
         {
             get;
             set;
         }
 
         /// <summary>
-        /// The seond piece of credit text.
+        /// The second piece of credit text.
         /// </summary>
-        public string CredtisText2
+        public string CreditsText2
         {
             get;
             set;
         }
 
         /// <summary>
-        /// The thrd piece of credit text.
+        /// The third piece of credit text.
         /// </summary>
-        public string CredtisText3
+        public string CreditsText3
         {
             get;
             set;
@@ -173,19 +173,19 @@ namespace NextWar
                 HTextAlignment.Left, VTextAlignment.Top, 0, true);
 
             // Centred horizontally on the 1280-wide screen, at x=640.
-            renderer.DrawWordWrappedTextBuffered(def.TextFontBig, def.CredtisText1,
-				new Vector2(1280.0f / 2.0f, 275),
+            renderer.DrawWordWrappedTextBuffered(def.TextFontBig, def.CreditsText1,
+				new Vector2(Game.WindowWidth / 2.0f, 275),
                 new Vector2(1000, 300), colour,
                 HTextAlignment.Centre, VTextAlignment.Centre, 0, true);
 
             // Two 500-wide columns, centred at x=352 and x=928, one on each side of the screen
             // centre.
-            renderer.DrawWordWrappedTextBuffered(def.TextFont, def.CredtisText2,
+            renderer.DrawWordWrappedTextBuffered(def.TextFont, def.CreditsText2,
 				new Vector2(352, 475),
                 new Vector2(500, 400), colour,
                 HTextAlignment.Centre, VTextAlignment.Centre, 0, true);
 
-            renderer.DrawWordWrappedTextBuffered(def.TextFont, def.CredtisText3,
+            renderer.DrawWordWrappedTextBuffered(def.TextFont, def.CreditsText3,
                 new Vector2(928, 475),
                 new Vector2(500, 400), colour,
                 HTextAlignment.Centre, VTextAlignment.Centre, 0, true);

@@ -683,10 +683,10 @@ namespace NextWar
 
 			// The black fill's alpha is the inverse of contentsAlpha, so it fades the whole screen
 			// in and out.
-			renderer.DrawBuffered(def.FillRenderableObject, new Vector2(1280, 720), 0, Game.ScreenCentre, 0, new Color(Color.Black, 1f - contentsAlpha.Value), true);
+			renderer.DrawBuffered(def.FillRenderableObject, new Vector2(Game.WindowWidth, Game.WindowHeight), 0, Game.ScreenCentre, 0, new Color(Color.Black, 1f - contentsAlpha.Value), true);
 			if(flashAlpha != null)
 			{
-				renderer.DrawBuffered(def.FillRenderableObject, new Vector2(1280, 720), 0, Game.ScreenCentre, 0, new Color(Color.White, flashAlpha.Value), true);
+				renderer.DrawBuffered(def.FillRenderableObject, new Vector2(Game.WindowWidth, Game.WindowHeight), 0, Game.ScreenCentre, 0, new Color(Color.White, flashAlpha.Value), true);
 			}
 
 			float introOutroTextAlpha = 1f;

@@ -128,7 +128,7 @@ namespace NextWar
                     ArrowGlowRenderableObjectName = "SkirmishScreenArrowGlow"
                 };
 
-                // The credits text is split across three blocks, CredtisText1 to CredtisText3,
+                // The credits text is split across three blocks, CreditsText1 to CreditsText3,
                 // each broken into lines with "\n". Blank lines separate groups within a block.
                 // TextFontBig is a separate font entry from TextFont; which block uses which font
                 // is decided wherever these blocks are drawn.
@@ -138,11 +138,11 @@ namespace NextWar
                         TextFont = "CreditsFont",
                         TextFontBig = "CreditsFontBig",
                         BackgroundRenderableObjectName = "CreditsScreenBackground",
-                        CredtisText1 = "NextWar: The Quest for Earth\n"
+                        CreditsText1 = "NextWar: The Quest for Earth\n"
                                         + "(c) Sam \"Nightowl\" Rivers 2009\n"
                                         + "http://www.studio.example/",
 
-                        CredtisText2 = "Version 1.01\n"
+                        CreditsText2 = "Version 1.01\n"
                                         + "\n"
                                         + "All copyrighted materials used with permission from their respective copyright holders.\n"
                                         + "\n"
@@ -157,7 +157,7 @@ namespace NextWar
                                         + "Chris Dale\n"
                                         + "Robin Hale",
 
-                        CredtisText3 = "Fonts provided by Font-Styles.com:\n"
+                        CreditsText3 = "Fonts provided by Font-Styles.com:\n"
                                         + "Hall Fetica\n"
                                         + "Visitor1\n"
                                         + "Neuropol\n"

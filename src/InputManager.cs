@@ -35,7 +35,7 @@ namespace NextWar
         {
             this.camera = camera;
             // Cursor starts at the centre of a 1280 by 720 screen.
-            this.CursorPos = new Vector2(1280 / 2, 720 / 2);
+            this.CursorPos = Game.ScreenCentre;
             // One slot per bit of the Buttons flags; a button's index is its bit position.
             this.buttonDownStatus = new bool[31];
         }

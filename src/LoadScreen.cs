@@ -306,16 +306,16 @@ namespace NextWar
             renderer.DrawTextBuffered(def.HeadingFont, "Load", new Vector2(310, 158), colour, HTextAlignment.Left, VTextAlignment.Top, heading, true);
 
             int leftArrowHighlightTicks = Game.TicksSince(leftArrowHighlightTime);
-            int leftArrowHighlightTicks2 = GameMath.ToTicks(0.25f);
+            int leftArrowHighlightDuration = GameMath.ToTicks(0.25f);
             // The arrow glow starts fully lit on a move and fades to nothing over a quarter
             // second.
-            Color leftArrowGlow = new Color(colour, (1.0f - GameMath.Clamp((float)leftArrowHighlightTicks / (float)leftArrowHighlightTicks2, 0.0f, 1.0f)) * contentsAlpha.Value);
+            Color leftArrowGlow = new Color(colour, (1.0f - GameMath.Clamp((float)leftArrowHighlightTicks / (float)leftArrowHighlightDuration, 0.0f, 1.0f)) * contentsAlpha.Value);
             renderer.DrawBuffered(def.ArrowRenderableObject, 1, -90, new Vector2(340, 505), heading + 1, colour, true);
             renderer.DrawBuffered(def.ArrowGlowRenderableObject, 1, -90, new Vector2(340, 505), heading, leftArrowGlow, true);
 
             int rightArrowHighlightTicks = Game.TicksSince(rightArrowHighlightTime);
-            int rightArrowHighlightTicks2 = GameMath.ToTicks(0.25f);
-            Color rightArrowGlow = new Color(colour, (1.0f - GameMath.Clamp((float)rightArrowHighlightTicks / (float)rightArrowHighlightTicks2, 0.0f, 1.0f)) * contentsAlpha.Value);
+            int rightArrowHighlightDuration = GameMath.ToTicks(0.25f);
+            Color rightArrowGlow = new Color(colour, (1.0f - GameMath.Clamp((float)rightArrowHighlightTicks / (float)rightArrowHighlightDuration, 0.0f, 1.0f)) * contentsAlpha.Value);
             renderer.DrawBuffered(def.ArrowRenderableObject, 1, 90, new Vector2(940, 505), heading + 1, colour, true);
             renderer.DrawBuffered(def.ArrowGlowRenderableObject, 1, 90, new Vector2(940, 505), heading, rightArrowGlow, true);
 

@@ -437,7 +437,7 @@ namespace NextWar
                 str = "Defeat!";
             }
 
-            Vector2 scale = new Vector2(1280f, 720f);
+            Vector2 scale = new Vector2(Game.WindowWidth, Game.WindowHeight);
             const float FlashTime = 0.075f;
             // For FlashTime after flashTimer is set, a white fill fading from transparent to
             // opaque replaces the dark fill. After that, the darkness overlay returns.

@@ -218,7 +218,7 @@ namespace NextWar
         {
             // Get the pan based on the x-coordinate of the position in view sapce
             // seperation, compare with the screen size (1280x720)
-            float pan = (viewPosition.X / 1280.0f) * 2.0f;
+            float pan = (viewPosition.X / Game.WindowWidth) * 2.0f;
 
             // Scale the effect back a bit
             pan *= SoundManager.GlobalPanScale;
