@@ -481,8 +481,8 @@ namespace NextWar
         private class InitialLoadScreen
         {
             /// <summary>
-            /// NoiseCount sets how many noise frames are cycled. NoiseAlpha is used both as the
-            /// draw opacity of the noise and as the intermediate Y scale in the size animations.
+            /// NoiseCount sets how many noise frames are cycled. NoiseAlpha is the draw opacity of
+            /// the noise.
             /// </summary>
             private const int NoiseCount = 5;
             private const int InitialDelay = 0;
@@ -536,7 +536,7 @@ namespace NextWar
                 fineNoise = new RenderableObject[NoiseCount];
                 coarseNoise = new RenderableObject[NoiseCount];
 
-                byte[] arr = new byte[921600];
+                byte[] arr = new byte[WindowWidth * WindowHeight];
                 for (int i = 0; i < NoiseCount; i++)
                 {
                     Texture2D t = new Texture2D(gd, WindowWidth, WindowHeight, false, SurfaceFormat.Alpha8);
@@ -566,13 +566,13 @@ namespace NextWar
                 }
 
                 // Two-stage reveal over 12 ticks. Over ticks 0 to 6 the X component grows to full
-                // while Y only reaches NoiseAlpha, which gives a thin line. Over ticks 6 to 12 the
+                // while Y only reaches 0.05, which gives a thin line. Over ticks 6 to 12 the
                 // Y component grows to full. This vector is used as the draw scale for the logo
                 // and both noise layers.
                 mgsLogoSize = new AnimationVector2(new ControlPoint<Vector2>[]
                 {
                     new ControlPoint<Vector2>(new Vector2(0f, 0f), 0, TransitionType.Lerp)
-                    , new ControlPoint<Vector2>(new Vector2(1f, NoiseAlpha), 6, TransitionType.Lerp)
+                    , new ControlPoint<Vector2>(new Vector2(1f, 0.05f), 6, TransitionType.Lerp)
                     , new ControlPoint<Vector2>(new Vector2(1f, 1f), 12, TransitionType.Lerp)
                 }
                 );
@@ -600,13 +600,13 @@ namespace NextWar
                             stage++;
 
                             // The hide animation runs the show animation in reverse. It goes from
-                            // full size (1,1) through (1, NoiseAlpha) at tick 6, down to (0,0) at
+                            // full size (1,1) through (1, 0.05) at tick 6, down to (0,0) at
                             // tick 12. Stage 1 waits for this animation to finish before the load
                             // screen starts.
                             mgsLogoSize = new AnimationVector2(new ControlPoint<Vector2>[]
                             {
                                 new ControlPoint<Vector2>(new Vector2(1f, 1f), 0, TransitionType.Lerp),
-                                new ControlPoint<Vector2>(new Vector2(1f, NoiseAlpha), 6, TransitionType.Lerp), 
+                                new ControlPoint<Vector2>(new Vector2(1f, 0.05f), 6, TransitionType.Lerp), 
                                 new ControlPoint<Vector2>(new Vector2(0f, 0f), 12, TransitionType.Lerp)
                             }
                             );
@@ -622,7 +622,7 @@ namespace NextWar
                             loadScreenSize = new AnimationVector2(new ControlPoint<Vector2>[]
                             {
                                 new ControlPoint<Vector2>(new Vector2(0f, 0f), LoadScreenDelay, TransitionType.Lerp)
-                                , new ControlPoint<Vector2>(new Vector2(1f, NoiseAlpha), 11, TransitionType.Lerp)
+                                , new ControlPoint<Vector2>(new Vector2(1f, 0.05f), LoadScreenDelay + 6, TransitionType.Lerp)
                                 , new ControlPoint<Vector2>(new Vector2(1f, 1f), LoadScreenDelay + 12, TransitionType.Lerp)
                             }
                             );
