@@ -54,7 +54,7 @@ namespace NextWar
 
             // All map geometry shares this fixed depth, scaled into the renderer's depth range, so
             // every layer built here sits on the same plane.
-            float depth = 500.0f / Renderer.MaxDepth;
+            float depth = Game.MapZOffset / Renderer.MaxDepth;
             Color c = new Color(0, 128, 0);
             VertexPositionColorTexture[] verts =
             {
@@ -92,7 +92,7 @@ namespace NextWar
             Vector2 vBL = GameMath.RotateVector(new Vector2(-size, size), rot) + halfTileVector + pos;
             Vector2 vBR = GameMath.RotateVector(new Vector2(size, size), rot) + halfTileVector + pos;
 
-            float depth = 500.0f / Renderer.MaxDepth;
+            float depth = Game.MapZOffset / Renderer.MaxDepth;
             // White is used here, whereas edge quads use green.
             Color c = new Color(255, 255, 255);
             VertexPositionColorTexture[] verts =
