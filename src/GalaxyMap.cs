@@ -272,7 +272,7 @@ namespace NextWar
 			if(thumbSticksVector.Length() != 0)
 			{
 				thumbSticksVector.Normalize();
-                Camera.Position += GameMath.RotateVector(thumbSticksVector * GalaxyRotationSpeed, Camera.Rotation) / GetZoomScaleFactor();
+                Camera.Position += GameMath.RotateVector(thumbSticksVector, Camera.Rotation) / GetZoomScaleFactor();
                 if (Camera.Position.Length() > 375)
                     Camera.Position = Vector2.Normalize(Camera.Position) * 375;
 			}
@@ -701,7 +701,7 @@ namespace NextWar
                     renderer.DrawBuffered(def.IntroOutroBackgroundRenderableObject, 1f, 0f, Game.ScreenCentre, 3, new Color(Color.Black, 0.75f * introOutroTextAlpha), true);
                     renderer.DrawBuffered(def.IntroOutroOverlayRenderableObject, 1f, 0f, Game.ScreenCentre, 1, new Color(Color.White, introOutroTextAlpha), true);
                     var gameData = Game.GameData;
-                    renderer.DrawTextBuffered(gameData.IntroOutroTitleFont, "Epilogue", new Vector2(64, 36) * MaxZoom, new Color(gameData.IntroOutroTitleColour, introOutroTextAlpha), HTextAlignment.Left, VTextAlignment.Top, 2, true);
+                    renderer.DrawTextBuffered(gameData.IntroOutroTitleFont, "Epilogue", new Vector2(96, 54), new Color(gameData.IntroOutroTitleColour, introOutroTextAlpha), HTextAlignment.Left, VTextAlignment.Top, 2, true);
                     renderer.DrawWordWrappedTextBuffered(gameData.IntroOutroTextFont, gameData.OutroText, Game.ScreenCentre, new Vector2(1000, 450), 
                         new Color(gameData.IntroOutroTextColour, introOutroTextAlpha), HTextAlignment.Left, VTextAlignment.Top, 2, true);
                 }
@@ -712,7 +712,7 @@ namespace NextWar
                 renderer.DrawBuffered(def.IntroOutroBackgroundRenderableObject, 1f, 0f, Game.ScreenCentre, 3, new Color(Color.Black, 0.75f * introOutroTextAlpha), true);
                 renderer.DrawBuffered(def.IntroOutroOverlayRenderableObject, 1f, 0f, Game.ScreenCentre, 1, new Color(Color.White, introOutroTextAlpha), true);
                 var gameData = Game.GameData;
-                renderer.DrawTextBuffered(gameData.IntroOutroTitleFont, "Introduction", new Vector2(64, 36) * MaxZoom, new Color(gameData.IntroOutroTitleColour, introOutroTextAlpha), HTextAlignment.Left, VTextAlignment.Top, 2, true);
+                renderer.DrawTextBuffered(gameData.IntroOutroTitleFont, "Introduction", new Vector2(96, 54), new Color(gameData.IntroOutroTitleColour, introOutroTextAlpha), HTextAlignment.Left, VTextAlignment.Top, 2, true);
                 renderer.DrawWordWrappedTextBuffered(gameData.IntroOutroTextFont, gameData.IntroText, Game.ScreenCentre, new Vector2(1000, 450), 
                     new Color(gameData.IntroOutroTextColour, introOutroTextAlpha), HTextAlignment.Left, VTextAlignment.Top, 2, true);
             }
