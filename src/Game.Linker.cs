@@ -683,12 +683,12 @@ namespace NextWar
 
                         string s = "Loading";
                         // The ellipsis cycles every 120 ticks. It shows no dots up to tick 30 of
-                        // each cycle, then one dot, then a second once the position passes
-                        // FrameRate, then a third after tick 90.
+                        // each cycle, then one dot, then a second after tick 60, then a
+                        // third after tick 90.
                         if (tickCount % 120 > 30)
                         {
                             s += '.';
-                            if (tickCount % 120 > FrameRate)
+                            if (tickCount % 120 > 60)
                             {
                                 s += '.';
                                 if (tickCount % 120 > 90)
