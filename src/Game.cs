@@ -16,7 +16,7 @@ namespace NextWar
     {
         public const int FrameRate = 60;
 
-        public const float InvFrameRate = 1.0f / (float)FrameRate;
+        public const float InvFrameRate = 1.0f / FrameRate;
 
         public const int WindowWidth = 1280;
         public const int WindowHeight = 720;
@@ -484,8 +484,7 @@ namespace NextWar
             if (this.inputManager.IsPressed(Buttons.Y))
             {
                 Vector2 worldMousePos = this.camera.InverseTransformViewProjection(GameMath.InverseViewportTransform(this.inputManager.CursorPos));
-                if (GameMath.ToMapCoords(worldMousePos) == GameMath.ToMapCoords(worldMousePos)
-                    && this.CanPlaceStructure(worldMousePos))
+                if (this.CanPlaceStructure(worldMousePos))
                 {
                     this.commandMenu.SelectedTile = GameMath.ToMapCoords(worldMousePos);
                     this.commandMenu.Status = CommandMenuStatus.SelectTile;
@@ -499,8 +498,8 @@ namespace NextWar
             {
                 // Setting the last wave time back by a full wave delay makes the delay check pass
                 // on the next logic tick.
-                int spawnDelayA = GameMath.ToTicks(Game.MissionState.Map.Type.SpawnList[Game.MissionState.SpawnWave].WaveDelay);
-                Game.MissionState.LastSpawnWaveTime = TickCount - spawnDelayA;
+                int waveDelay = GameMath.ToTicks(Game.MissionState.Map.Type.SpawnList[Game.MissionState.SpawnWave].WaveDelay);
+                Game.MissionState.LastSpawnWaveTime = TickCount - waveDelay;
             }
 
             // Camera Location
@@ -529,7 +528,7 @@ namespace NextWar
                     }
                 }
             }
-            else if (this.inputManager.IsPressed((Buttons.DPadLeft)) && this.currentlySelected.Count != 0)
+            else if (this.inputManager.IsPressed(Buttons.DPadLeft) && this.currentlySelected.Count != 0)
             {
                 // Go to selected target
                 Vector2 selectedPos = Vector2.Zero;
@@ -540,7 +539,7 @@ namespace NextWar
 
                 // The camera jumps to the average position of the selection. The count check above
                 // keeps this from dividing by zero.
-                this.camera.Position = selectedPos / (float)this.currentlySelected.Count;
+                this.camera.Position = selectedPos / this.currentlySelected.Count;
             }
             else if (this.inputManager.IsPressed(Buttons.LeftStick))
             {
@@ -598,21 +597,21 @@ namespace NextWar
             else if (this.selectionBoxAnchor.HasValue)
             {
                 // Select button released.
-                bool isAdding = false;
+                bool isRemoving = false;
                 bool toggleDeselect = false;
                 // Holding RightShoulder removes from the selection. With neither shoulder held,
                 // the selection is replaced instead.
                 if (this.inputManager.IsButtonDown(Buttons.RightShoulder))
                 {
-                    isAdding = true;
+                    isRemoving = true;
                 }
 
-                if (!isAdding && !this.inputManager.IsButtonDown(Buttons.LeftShoulder))
+                if (!isRemoving && !this.inputManager.IsButtonDown(Buttons.LeftShoulder))
                 {
                     toggleDeselect = true;
                 }
 
-                bool isBasing = true;
+                bool isBoxSelection = true;
 
                 // Check object and see in the selection box.
                 if ((DateTime.Now - this.mouseUpTime).TotalMilliseconds <= 300)
@@ -631,7 +630,7 @@ namespace NextWar
                     // Found a structure the user clicked on, add all visible structures of same type
                     if (mouseOverStructure != null)
                     {
-                        isBasing = false;
+                        isBoxSelection = false;
                         if (toggleDeselect)
                         {
                             this.currentlySelected.Clear();
@@ -643,7 +642,7 @@ namespace NextWar
                                     GameMath.ViewportTransform(this.camera.TransformViewProjection(structure.Position))))
                             {
                                 // Add or remove to current selection
-                                if (!isAdding)
+                                if (!isRemoving)
                                 {
                                     if (!this.currentlySelected.Contains(structure))
                                     {
@@ -662,7 +661,7 @@ namespace NextWar
                     }
                 }
 
-                if (isBasing)
+                if (isBoxSelection)
                 {
                     // Go through each object to see if they are in the selection box
                     if (toggleDeselect)
@@ -675,7 +674,7 @@ namespace NextWar
                         if (structure.InSelectionBox(this.selectionBoxAnchor.Value))
                         {
                             // Add or remove to current selection
-                            if (!isAdding)
+                            if (!isRemoving)
                             {
                                 if (!this.currentlySelected.Contains(structure))
                                 {
@@ -848,9 +847,9 @@ namespace NextWar
                         Game.CampaignState.StarSystemState[(int)MissionState.SelectedSystem].IsFriendly = true;
                         bool unlockNext = true;
 
-                        // This scans the first 11 star systems. The next sector unlocks only when
-                        // every system in the current sector is friendly.
-                        for (int i = 0; i < 11; i++)
+                        // The next sector unlocks only when every system in the current sector is
+                        // friendly.
+                        for (int i = 0; i < this.starSystemTypes.Length; i++)
                         {
                             if (Game.CampaignState.CurrentSector == this.starSystemTypes[i].Sector
                                 && !Game.CampaignState.StarSystemState[i].IsFriendly)
@@ -1110,8 +1109,8 @@ namespace NextWar
                 // Update the Spawn delay.
                 if (!Game.MissionState.CurrentlySpawning)
                 {
-                    // The wave delay is given in seconds and converted to ticks at 60 per
-                    // tick-second. For example, 2.5 s becomes 150 ticks.
+                    // The wave delay is given in seconds and converted to ticks at FrameRate per
+                    // second. For example, 2.5 s becomes 150 ticks.
                     int spawnDelay = (int)(mapType.SpawnList[Game.MissionState.SpawnWave].WaveDelay * FrameRate);
                     if (TickCount - Game.MissionState.LastSpawnWaveTime >= spawnDelay)
                     {
