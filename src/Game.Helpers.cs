@@ -610,9 +610,6 @@ namespace NextWar
             try
             {
                 container = device.OpenContainer("NextWar");
-                // This listing is not used. The slot files are probed by name below.
-                string[] filenames = Directory.GetFiles(container.Path);
-
                 SaveGame[] saveGames = new SaveGame[10];
 
                 // Only load ten files
@@ -701,9 +698,7 @@ namespace NextWar
                 stream = File.Open(filename, FileMode.Open);
 
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(SaveGame));
-                SaveGame data = (SaveGame)xmlSerializer.Deserialize(stream);
-
-                return data;
+                return (SaveGame)xmlSerializer.Deserialize(stream);
             }
             catch (Exception)
             {
