@@ -20,18 +20,18 @@ namespace NextWar
 		{
 			// Every slot from 0 to 10 is filled below, so no index in range is left null; only
 			// system 0 starts friendly.
-			StarSystemState = new StarSystemState[11];
-			StarSystemState[0] = new StarSystemState() {	IsFriendly = true		};
-			StarSystemState[1] = new StarSystemState();
-			StarSystemState[2] = new StarSystemState();
-			StarSystemState[7] = new StarSystemState();
-			StarSystemState[8] = new StarSystemState();
-			StarSystemState[4] = new StarSystemState();
-			StarSystemState[6] = new StarSystemState();
-			StarSystemState[9] = new StarSystemState();
-			StarSystemState[5] = new StarSystemState();
-			StarSystemState[3] = new StarSystemState();
-			StarSystemState[10] = new StarSystemState();
+			StarSystemState = new StarSystemState[(int)StarSystem.Count];
+			StarSystemState[(int)StarSystem.Rigel7] = new StarSystemState() {	IsFriendly = true		};
+			StarSystemState[(int)StarSystem.Capella] = new StarSystemState();
+			StarSystemState[(int)StarSystem.Arcturus] = new StarSystemState();
+			StarSystemState[(int)StarSystem.EpsilonEridani] = new StarSystemState();
+			StarSystemState[(int)StarSystem.AlphaCentauri] = new StarSystemState();
+			StarSystemState[(int)StarSystem.Hyperion] = new StarSystemState();
+			StarSystemState[(int)StarSystem.Procyon] = new StarSystemState();
+			StarSystemState[(int)StarSystem.Sol] = new StarSystemState();
+			StarSystemState[(int)StarSystem.TauCeti] = new StarSystemState();
+			StarSystemState[(int)StarSystem.Vega] = new StarSystemState();
+			StarSystemState[(int)StarSystem.Prometheus] = new StarSystemState();
 		}
     }
 }

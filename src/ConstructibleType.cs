@@ -31,9 +31,9 @@ namespace NextWar
                 if (Game.MissionState.IsCampaignMission)
                 {
                     float reduction = 1.0f;
-                    if (Game.CampaignState.StarSystemState[7].IsFriendly)
+                    if (Game.CampaignState.StarSystemState[(int)StarSystem.EpsilonEridani].IsFriendly)
                         reduction -= 0.1f;
-                    if (Game.CampaignState.StarSystemState[9].IsFriendly)
+                    if (Game.CampaignState.StarSystemState[(int)StarSystem.Sol].IsFriendly)
                         reduction -= 0.1f;
                     return buildTime*reduction;
                 }
@@ -62,7 +62,7 @@ namespace NextWar
             {
                 Decimal reduction = 1.0M;
 
-                if (Game.MissionState.IsCampaignMission && this is StructureType && ((StructureType)this).IsHeadquarters && Game.CampaignState.StarSystemState[5].IsFriendly)
+                if (Game.MissionState.IsCampaignMission && this is StructureType && ((StructureType)this).IsHeadquarters && Game.CampaignState.StarSystemState[(int)StarSystem.TauCeti].IsFriendly)
                     reduction += 0.2M;
 
                 if (HealthUpgrade != null && Game.HasUpgrade(HealthUpgrade.Upgrade))

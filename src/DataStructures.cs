@@ -432,8 +432,8 @@ namespace NextWar
                 {
                     if (Definition.Structure.IsTechCentre)
                     {
-                        // You cannot build a tech centre until you own Sirius
-                        if (!Game.CampaignState.StarSystemState[2].IsFriendly)
+                        // You cannot build a tech centre until you own Arcturus
+                        if (!Game.CampaignState.StarSystemState[(int)StarSystem.Arcturus].IsFriendly)
                             validUpgrade = false;
                     }
                 }
@@ -544,8 +544,8 @@ namespace NextWar
                         {
                             if (Definition.Upgrade.IsDoomTowerUpgrade)
                             {
-                                // Doom towers are only available once Tauri is friendly
-                                if (!Game.CampaignState.StarSystemState[8].IsFriendly)
+                                // Doom towers are only available once Alpha Centauri is friendly
+                                if (!Game.CampaignState.StarSystemState[(int)StarSystem.AlphaCentauri].IsFriendly)
                                     presentRequisite = false;
                             }
                         }

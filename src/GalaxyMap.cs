@@ -502,7 +502,7 @@ namespace NextWar
                         displayIntro = false;
                         // These two lines have to come before DisplayAnimation, because that
                         // method reads IsFriendly to decide whether to show the epilogue.
-                        Game.CampaignState.StarSystemState[0].IsFriendly = true;
+                        Game.CampaignState.StarSystemState[(int)StarSystem.Rigel7].IsFriendly = true;
                         Game.CampaignState.CurrentSector = Game.CampaignState.CurrentSector + 1;
                         DisplayAnimation();
                         introOutroAlpha = null;

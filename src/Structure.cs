@@ -177,8 +177,6 @@ namespace NextWar
         /// </summary>
         public bool InSelectionBox(Vector2 selectionBoxAnchor)
         {
-            RenderableObject renderableObject = this.GetRenderableObject();
-
             selectionBoxAnchor = GameMath.ToScreenSpace(selectionBoxAnchor, this.renderer.Camera);
             Vector2 worldScreenPos = GameMath.ToScreenSpace(this.Position, this.renderer.Camera);
 
@@ -381,12 +379,12 @@ namespace NextWar
                     decimal timeRequired = 1.0m;
                     if (Game.MissionState.IsCampaignMission)
                     {
-                        if (Game.CampaignState.StarSystemState[3].IsFriendly)
+                        if (Game.CampaignState.StarSystemState[(int)StarSystem.Vega].IsFriendly)
                         {
                             timeRequired -= 0.2m;
                         }
 
-                        if (Game.CampaignState.StarSystemState[9].IsFriendly)
+                        if (Game.CampaignState.StarSystemState[(int)StarSystem.Sol].IsFriendly)
                         {
                             timeRequired -= 0.1m;
                         }

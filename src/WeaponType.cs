@@ -18,10 +18,10 @@ namespace NextWar
             {
                 // Only the setter's raw value is stored; the bonus is recomputed per read, so
                 // writing back a read value would compound it. Example: 400 stored reads as 420
-                // while system 8 is friendly.
+                // while Alpha Centauri is friendly.
                 float multiplier = 1.0f;
                 if (Game.MissionState.IsCampaignMission &&
-                    Game.CampaignState.StarSystemState[8].IsFriendly)
+                    Game.CampaignState.StarSystemState[(int)StarSystem.AlphaCentauri].IsFriendly)
                 {
                     multiplier += 0.05f;
                 }
@@ -39,16 +39,16 @@ namespace NextWar
         {
             get
             {
-                // Bonuses add rather than multiply: with systems 4 and 9 both friendly the factor
+                // Bonuses add rather than multiply: with Hyperion and Sol both friendly the factor
                 // is 1.3, so 50 damage reads as 65.
                 decimal primaryDamageGlobalMult = 1.0M;
                 if (Game.MissionState.IsCampaignMission)
                 {
-                    if (Game.CampaignState.StarSystemState[4].IsFriendly)
+                    if (Game.CampaignState.StarSystemState[(int)StarSystem.Hyperion].IsFriendly)
                     {
                         primaryDamageGlobalMult += 0.1M;
                     }
-                    if (Game.CampaignState.StarSystemState[9].IsFriendly)
+                    if (Game.CampaignState.StarSystemState[(int)StarSystem.Sol].IsFriendly)
                     {
                         primaryDamageGlobalMult += 0.2M;
                     }
@@ -105,11 +105,11 @@ namespace NextWar
                 decimal secondaryDamageGlobalMult = 1.0M;
                 if (Game.MissionState.IsCampaignMission)
                 {
-                    if (Game.CampaignState.StarSystemState[4].IsFriendly)
+                    if (Game.CampaignState.StarSystemState[(int)StarSystem.Hyperion].IsFriendly)
                     {
                         secondaryDamageGlobalMult += 0.1M;
                     }
-                    if (Game.CampaignState.StarSystemState[9].IsFriendly)
+                    if (Game.CampaignState.StarSystemState[(int)StarSystem.Sol].IsFriendly)
                     {
                         secondaryDamageGlobalMult += 0.2M;
                     }
