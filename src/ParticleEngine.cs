@@ -81,10 +81,10 @@ namespace NextWar
 				// Draw particles
 				foreach (Particle p in Game.MissionState.ParticleList)
 				{
-					// Draws every particle with the same depth value of 300, with the type's
+					// Draws every particle at the same depth, ParticleZOffset, with the type's
 					// shared renderable object.
 					renderer.DrawBuffered(p.Parent.Type.ParticleType.RenderableObject,
-						p.Scale, p.Rotation, p.Position, 300, p.Colour, false);
+						p.Scale, p.Rotation, p.Position, Game.ParticleZOffset, p.Colour, false);
 				}
 				
 			}
