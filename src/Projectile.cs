@@ -89,7 +89,7 @@ namespace NextWar
 
         public void Draw()
         {
-            this.renderer.DrawBuffered(this.type.Projectile.RenderableObject, 1.0f, this.Rotation, this.Position, 200, false);
+            this.renderer.DrawBuffered(this.type.Projectile.RenderableObject, 1.0f, this.Rotation, this.Position, Game.ProjectileZOffset, false);
         }
 
         public void Update()

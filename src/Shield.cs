@@ -116,7 +116,7 @@ namespace NextWar
 
             float radius = parent.DefaultRenderableObject.BoundingCircleRadius * type.RadiusMult;
 
-            renderer.DrawBuffered(Game.GameData.ShieldRenderableObject, radius, 0.0f, parent.Position, 350, c2, false);
+            renderer.DrawBuffered(Game.GameData.ShieldRenderableObject, radius, 0.0f, parent.Position, Game.ShieldZOffset, c2, false);
         }
 
         //returns the overflow damage

@@ -720,11 +720,11 @@ namespace NextWar
             {
                 rotation += animationManager.CurrentRotation;
 
-                this.renderer.DrawBuffered(renderableObject, 1.0f, rotation, this.Position, 401, this.animationManager.CurrentColour, false);
+                this.renderer.DrawBuffered(renderableObject, 1.0f, rotation, this.Position, Game.StructureZOffset + 1, this.animationManager.CurrentColour, false);
             }
             else
             {
-                this.renderer.DrawBuffered(renderableObject, 1.0f, rotation, this.Position, 401, false);
+                this.renderer.DrawBuffered(renderableObject, 1.0f, rotation, this.Position, Game.StructureZOffset + 1, false);
             }
 
 
@@ -734,45 +734,45 @@ namespace NextWar
                 // Only the sprite for the highest owned upgrade slot is drawn.
                 if (this.HasUpgrade(data.Upgrade5))
                 {
-                    this.renderer.DrawBuffered(data.Upgrade5RenderableObject, 1.0f, rotation, this.Position + data.Offset, 400, data.DisplayColour, false);
+                    this.renderer.DrawBuffered(data.Upgrade5RenderableObject, 1.0f, rotation, this.Position + data.Offset, Game.StructureZOffset, data.DisplayColour, false);
                 }
                 else if (this.HasUpgrade(data.Upgrade4))
                 {
-                    this.renderer.DrawBuffered(data.Upgrade4RenderableObject, 1.0f, rotation, this.Position + data.Offset,400, data.DisplayColour, false);
+                    this.renderer.DrawBuffered(data.Upgrade4RenderableObject, 1.0f, rotation, this.Position + data.Offset, Game.StructureZOffset, data.DisplayColour, false);
                 }
                 else if (this.HasUpgrade(data.Upgrade3))
                 {
-                    this.renderer.DrawBuffered(data.Upgrade3RenderableObject, 1.0f, rotation, this.Position + data.Offset, 400, data.DisplayColour, false);
+                    this.renderer.DrawBuffered(data.Upgrade3RenderableObject, 1.0f, rotation, this.Position + data.Offset, Game.StructureZOffset, data.DisplayColour, false);
                 }
                 else if (this.HasUpgrade(data.Upgrade2))
                 {
-                    this.renderer.DrawBuffered(data.Upgrade2RenderableObject, 1.0f, rotation, this.Position + data.Offset, 400, data.DisplayColour, false);
+                    this.renderer.DrawBuffered(data.Upgrade2RenderableObject, 1.0f, rotation, this.Position + data.Offset, Game.StructureZOffset, data.DisplayColour, false);
                 }
                 else if (this.HasUpgrade(data.Upgrade1))
                 {
-                    this.renderer.DrawBuffered(data.Upgrade1RenderableObject, 1.0f, rotation, this.Position + data.Offset, 400, data.DisplayColour, false);
+                    this.renderer.DrawBuffered(data.Upgrade1RenderableObject, 1.0f, rotation, this.Position + data.Offset, Game.StructureZOffset, data.DisplayColour, false);
                 }
                 else if (this.HasUpgrade(data.Upgrade0))
                 {
-                    this.renderer.DrawBuffered(data.Upgrade0RenderableObject, 1.0f, rotation, this.Position + data.Offset, 400, data.DisplayColour, false);
+                    this.renderer.DrawBuffered(data.Upgrade0RenderableObject, 1.0f, rotation, this.Position + data.Offset, Game.StructureZOffset, data.DisplayColour, false);
                 }
             }
 
             if (this.IsSelected)
             {
                 float selectionRadius = renderableObject.BoundingCircleRadius * Game.GameData.SelectionRadiusMultiplier;
-                this.renderer.DrawBuffered(Game.GameData.SelectedRenderableObject, selectionRadius, 0.0f, this.Position, 401, new Color((byte)0, (byte)255, (byte)0, (byte)192), false);
+                this.renderer.DrawBuffered(Game.GameData.SelectedRenderableObject, selectionRadius, 0.0f, this.Position, Game.StructureZOffset + 1, new Color((byte)0, (byte)255, (byte)0, (byte)192), false);
 
                 // A range of 99999 or more means the weapon has no range ring.
                 if (this.Type.Weapon != null && this.Type.Weapon.Range < 99999.0f) // A range of 99999 is a flag for not having a range
                 {
                     float renderableRadius = this.Type.Weapon.Range * CalculateCumulativeRangeMultiplier();
-                    this.renderer.DrawBuffered(Game.GameData.SelectedRenderableObject, renderableRadius, 0.0f, this.Position, 100, new Color((byte)255, (byte)0, (byte)0, (byte)255), false);
+                    this.renderer.DrawBuffered(Game.GameData.SelectedRenderableObject, renderableRadius, 0.0f, this.Position, Game.GameWorldUIZOffset, new Color((byte)255, (byte)0, (byte)0, (byte)255), false);
                 }
 
                 if(this.Type.IsEMP)
                 {
-                    this.renderer.DrawBuffered(Game.GameData.SelectedRenderableObject, GetEMPRadius(), 0.0f, this.Position, 100, new Color((byte)0, (byte)192, (byte)255, (byte)255), false);
+                    this.renderer.DrawBuffered(Game.GameData.SelectedRenderableObject, GetEMPRadius(), 0.0f, this.Position, Game.GameWorldUIZOffset, new Color((byte)0, (byte)192, (byte)255, (byte)255), false);
                 }
             }
 
@@ -794,7 +794,7 @@ namespace NextWar
 
                 if (index >= fonts.Length - 1)
                 {
-                    this.renderer.DrawTextBuffered(fonts[index], text, new Vector2((int)positionScreenSpace.X, (int)positionScreenSpace.Y), Game.GameData.ConstructionTextColour, HTextAlignment.Centre, VTextAlignment.Centre, 100, true);
+                    this.renderer.DrawTextBuffered(fonts[index], text, new Vector2((int)positionScreenSpace.X, (int)positionScreenSpace.Y), Game.GameData.ConstructionTextColour, HTextAlignment.Centre, VTextAlignment.Centre, Game.GameWorldUIZOffset, true);
                 }
                 else
                 {
@@ -803,8 +803,8 @@ namespace NextWar
                     Color lerpColor = new Color(Game.GameData.ConstructionTextColour, 1.0f - lerp);
                     zFactor = zFactor * (float)System.Math.Pow(1.5, index);
 
-                    this.renderer.DrawTextBuffered(fonts[index], text, new Vector2(zFactor), positionScreenSpace, lerpColor, HTextAlignment.Centre, VTextAlignment.Centre, 100, true);
-                    this.renderer.DrawTextBuffered(fonts[index + 1], text, new Vector2(zFactor * 1.5f), positionScreenSpace, Game.GameData.ConstructionTextColour, HTextAlignment.Centre, VTextAlignment.Centre, 100, true);
+                    this.renderer.DrawTextBuffered(fonts[index], text, new Vector2(zFactor), positionScreenSpace, lerpColor, HTextAlignment.Centre, VTextAlignment.Centre, Game.GameWorldUIZOffset, true);
+                    this.renderer.DrawTextBuffered(fonts[index + 1], text, new Vector2(zFactor * 1.5f), positionScreenSpace, Game.GameData.ConstructionTextColour, HTextAlignment.Centre, VTextAlignment.Centre, Game.GameWorldUIZOffset, true);
                 }
             }
 
@@ -814,7 +814,7 @@ namespace NextWar
                 // The laser colour moves from LaserColour to LaserFinalColour over its lifetime.
                 Color colour = GameMath.Lerp(this.Type.Weapon.LaserColour, this.Type.Weapon.LaserFinalColour, (float)time / (float)GameMath.ToTicks(this.Type.Weapon.LaserLifetime));
 
-                this.renderer.DrawBuffered(laser.RenderableObject, (Vector2)laser.Scale, laser.Rotation, laser.Position, 400, colour, false);
+                this.renderer.DrawBuffered(laser.RenderableObject, laser.Scale, laser.Rotation, laser.Position, Game.StructureZOffset, colour, false);
             }
 
             if(this.shield != null)
@@ -867,9 +867,7 @@ namespace NextWar
             position = this.renderer.Camera.TransformViewProjection(position);
             position = GameMath.ViewportTransform(position);
 
-            bool result = GameMath.PointInBoundingCircle(this.inputManager.CursorPos, position, renderableObject.BoundingCircleRadius / this.renderer.Camera.Zoom);
-
-            return result;
+            return GameMath.PointInBoundingCircle(this.inputManager.CursorPos, position, renderableObject.BoundingCircleRadius / this.renderer.Camera.Zoom);
         }
 
         /// <summary>

@@ -239,13 +239,13 @@ namespace NextWar
             var renderableObject = GetRenderableObject();
             if (animationManager != null)
             {
-                // Depth 401 draws the unit just above the selection ring at 400.
+                // One step above UnitZOffset draws the unit just above the selection ring.
                 renderer.DrawBuffered(
                     renderableObject,
                     1,
                     Rotation + animationManager.CurrentRotation,
                     Position,
-                    401,
+                    Game.UnitZOffset + 1,
                     animationManager.CurrentColour,
                     false);
             }
@@ -256,7 +256,7 @@ namespace NextWar
                     1,
                     Rotation,
                     Position,
-                    401,
+                    Game.UnitZOffset + 1,
                     false);
             }
 
@@ -270,7 +270,7 @@ namespace NextWar
                     selectionRadius,
                     0,
                     Position,
-                    400,
+                    Game.UnitZOffset,
                     false);
             }
 
