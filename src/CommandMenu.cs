@@ -251,10 +251,10 @@ namespace NextWar
                 case CommandAction.SendWave:
                 {
                     // Change value of next wave spawn
-                    int newtime = GameMath.ToTicks(Game.MissionState.Map.Type.SpawnList[Game.MissionState.SpawnWave].WaveDelay);
+                    int waveDelay = GameMath.ToTicks(Game.MissionState.Map.Type.SpawnList[Game.MissionState.SpawnWave].WaveDelay);
                     // Moves the last spawn time back by the next wave's delay, so that wave counts
                     // as due now.
-                    Game.MissionState.LastSpawnWaveTime = Game.TickCount - newtime;
+                    Game.MissionState.LastSpawnWaveTime = Game.TickCount - waveDelay;
                     break;
                 }
             #endregion
