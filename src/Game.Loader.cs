@@ -242,7 +242,7 @@ namespace NextWar
             private void LoadProc()
             {
                 // Pins the loader thread to hardware thread 5. This call exists only in the Xbox
-                // 360 build of the XNA Framework, so this method compiles only for that platform.
+                // 360 build of the XNA Framework; elsewhere the ThreadAffinity stand-in ignores it.
                 System.Threading.Thread.CurrentThread.SetProcessorAffinity(5);
 
                 this.LoadStatus = "Loading definitions...";

@@ -63,7 +63,7 @@ namespace NextWar
             private void LoadProc()
             {
                 // Make sure this function is executed on a Xenon hardware thread
-                Thread.CurrentThread.SetProcessorAffinity(new int[] { 5 });
+                Thread.CurrentThread.SetProcessorAffinity(5);
 
                 // Keep track of the time the load starts, so that we can artifically delay it
                 // if it happens too fast. This makes the user interface feel slightly nicer,
