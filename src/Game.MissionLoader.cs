@@ -65,10 +65,8 @@ namespace NextWar
                 // Make sure this function is executed on a Xenon hardware thread
                 Thread.CurrentThread.SetProcessorAffinity(5);
 
-                // Keep track of the time the load starts, so that we can artifically delay it
-                // if it happens too fast. This makes the user interface feel slightly nicer,
-                // and avoids strange events with React programs that start skirmish missions
-                // so fast that their 'wouldn't place here' commands don't end up setting BadPlacement.
+                // Keep track of the time the load starts, so that we can artificially delay it
+                // if it happens too fast. This makes the user interface feel slightly nicer.
                 DateTime startTime = DateTime.Now;
 
                 // Set first, so a UI poll during the rest of the load already sees a status.
