@@ -705,7 +705,7 @@ namespace NextWar
                                 }
                                 else if (this.galaxyMap.Start && this.galaxyMap.SelectedSystem.HasValue)
                                 {
-                                    // SelectedSystem indexes both starStarSystemTypes and the
+                                    // SelectedSystem indexes both starSystemTypes and the
                                     // campaign's StarSystemState, so the two arrays must share an
                                     // order.
                                     int systemIndex = (int)this.galaxyMap.SelectedSystem.Value;
