@@ -15,7 +15,7 @@ namespace NextWar
         private GamePadState prevState;
         private GamePadState state;
 
-        private bool[] buttonDownStatus;
+        private bool[] buttonPressStatus;
 
         public bool Initialised { get; private set; }
 
@@ -37,7 +37,7 @@ namespace NextWar
             // Cursor starts at the centre of a 1280 by 720 screen.
             this.CursorPos = Game.ScreenCentre;
             // One slot per bit of the Buttons flags; a button's index is its bit position.
-            this.buttonDownStatus = new bool[31];
+            this.buttonPressStatus = new bool[31];
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace NextWar
                 this.state = GamePad.GetState(ActivePlayer);
             }
 
-            for (int i = 0; i < this.buttonDownStatus.Length; i++)
+            for (int i = 0; i < this.buttonPressStatus.Length; i++)
             {
                 // A slot is set on the frame a held button is released and cleared on the next
                 // frame it stays up; it keeps its value while the button is held.
@@ -98,11 +98,11 @@ namespace NextWar
                 {
                     if (this.prevState.IsButtonDown(GetEnumFromIndex(i)))
                     {
-                        this.buttonDownStatus[i] = true;
+                        this.buttonPressStatus[i] = true;
                     }
                     else
                     {
-                        this.buttonDownStatus[i] = false;
+                        this.buttonPressStatus[i] = false;
                     }
                 }
             }
@@ -110,9 +110,9 @@ namespace NextWar
 
         public void ResetButtonPressStatus()
         {
-            for (int i = 0; i < this.buttonDownStatus.Length; i++)
+            for (int i = 0; i < this.buttonPressStatus.Length; i++)
             {
-                this.buttonDownStatus[i] = false;
+                this.buttonPressStatus[i] = false;
             }
         }
 
@@ -157,7 +157,7 @@ namespace NextWar
         public bool IsPressed(Buttons button)
         {
             // True only on the release frame, or until ResetButtonPressStatus clears it.
-            if (this.buttonDownStatus[GetIndexFromEnum(button)] && this.state.IsButtonUp(button))
+            if (this.buttonPressStatus[GetIndexFromEnum(button)] && this.state.IsButtonUp(button))
             {
                 return true;
             }
