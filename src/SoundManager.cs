@@ -110,7 +110,7 @@ namespace NextWar
         // Songs for playing in background
         private Dictionary<string, Song> musicDictionary = new Dictionary<string, Song>();
         private List<string> musicPathList;
-        private int currenlyPlayingMusicIndex;
+        private int currentlyPlayingMusicIndex;
         private bool loopMusic;
         private Song currentlyPlaying;
         private bool startedPlaying;
@@ -149,19 +149,19 @@ namespace NextWar
                         if (this.musicPathList != null)
                         {
                             // Play next song, and loop if necessary
-                            currenlyPlayingMusicIndex++;
+                            currentlyPlayingMusicIndex++;
                             // Passing the end either wraps to the first track or clears the list,
                             // which stops any further advancing.
-                            if (currenlyPlayingMusicIndex >= this.musicPathList.Count)
+                            if (currentlyPlayingMusicIndex >= this.musicPathList.Count)
                             {
                                 if (loopMusic)
-                                    currenlyPlayingMusicIndex = 0;
+                                    currentlyPlayingMusicIndex = 0;
                                 else
                                     this.musicPathList = null;
                             }
 
                             if (this.musicPathList != null)
-                                PlayMusic(musicPathList[currenlyPlayingMusicIndex]);
+                                PlayMusic(musicPathList[currentlyPlayingMusicIndex]);
                         }
                     }
                 }
@@ -247,7 +247,7 @@ namespace NextWar
                 // fade off
 
                 // Ensure that sound stays at full volume
-                attenuation *= 1024.0f * 1024.0f;
+                attenuation *= SoundManager.GlobalVolumeAttenuationScale * SoundManager.GlobalVolumeAttenuationScale;
 
                 // This equals 1 at the threshold and falls with the square of the distance; for
                 // example, twice the distance gives a quarter of the volume.
@@ -372,7 +372,7 @@ namespace NextWar
             }
 
             // Now we have the list ready prepopulated, play first song
-            this.currenlyPlayingMusicIndex = 0;
+            this.currentlyPlayingMusicIndex = 0;
             PlayMusic(this.musicPathList[0]);
         }
 
