@@ -20,8 +20,8 @@ namespace NextWar.Tests
 
         // The work that loader threads hand to the main thread, which MonoGame's own run loop
         // does after each frame.
-        private static readonly MethodInfo runUiThreadWork = typeof(Microsoft.Xna.Framework.Game).Assembly
-            .GetType("Microsoft.Xna.Framework.Threading").GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
+        private static readonly Type threading = typeof(Microsoft.Xna.Framework.Game).Assembly.GetType("Microsoft.Xna.Framework.Threading");
+        private static readonly MethodInfo runUiThreadWork = threading.GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
 
         public Game Game { get; private set; }
 
@@ -41,6 +41,9 @@ namespace NextWar.Tests
             // The tick count and the buttons' shared focus timer start as in a new process.
             Game.TickCount = 0;
             Button.TransferFocusTime = 0;
+            // MonoGame takes the first thread that touches it for the UI thread; xunit may run
+            // the next test on another, which then owns the new game's window and device.
+            threading.GetField("_mainThreadId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Environment.CurrentManagedThreadId);
             Game = new Game();
             Game.IsFixedTimeStep = false;
             // Tests read no pixels: a small back buffer without multisampling keeps software
